@@ -52,6 +52,7 @@ namespace eStatsService
 		private int log_processed;
 		private int domain_processed;
 		private bool running;
+		private DateTime last_run;
 		private bool debug;
 		private System.Configuration.AppSettingsReader configurationAppSettings;
 		#endregion
@@ -144,10 +145,9 @@ namespace eStatsService
 				// settings.dat.
 				int i_hour = int.Parse(dt.ToString("HH"));
 				// The timer ticks every second, so this matches on up to three ticks in the
-				// configured minute. The running flag blocks re-entry while a run is in progress.
-				// A run that finishes inside the window can start again, but dates already stored
-				// are then rejected by isValid.
-				if (i_hour == hour && dt.Minute == minute && dt.Second < 3)
+				// configured minute. The running flag blocks re-entry while a run is in progress,
+				// and last_run keeps a run that finishes inside the window from starting again.
+				if (i_hour == hour && dt.Minute == minute && dt.Second < 3 && dt.Subtract(this.last_run).TotalMinutes >= 1)
 				{
 					this.Start();
 				}
@@ -1700,6 +1700,7 @@ namespace eStatsService
 		private void Start() 
 		{
 			this.running = true;
+			this.last_run = DateTime.Now;
 			this.ProcessDomains();
 			this.running = false;
 		}

@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Mono.Data.Sqlite;
+
+/// <summary>A fresh copy of the built program laid out as installed (site/), in a temp folder.</summary>
+public class Installed : IDisposable
+{
+    public static readonly string Built = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../site"));
+    public static readonly string Repo = Path.GetFullPath(Path.Combine(Built, ".."));
+    public readonly string Root = Path.Combine(Path.GetTempPath(), "estats-" + Guid.NewGuid().ToString("N"));
+    public string Bin { get { return Path.Combine(Root, "bin"); } }
+    public string Db { get { return Path.Combine(Root, "data", "data.mdb"); } }
+
+    public Installed()
+    {
+        foreach (string dir in Directory.GetDirectories(Built, "*", SearchOption.AllDirectories))
+            Directory.CreateDirectory(dir.Replace(Built, Root));
+        foreach (string file in Directory.GetFiles(Built, "*", SearchOption.AllDirectories))
+            if (!file.EndsWith(".lock") && !file.EndsWith("data.mdb"))
+                File.Copy(file, file.Replace(Built, Root));
+        Sql(File.ReadAllText(Path.Combine(Repo, "data", "schema.sql")));
+        string config = Path.Combine(Bin, "eStatsService.exe.config");
+        File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config),
+            "key=\"dbPath\" value=\"[^\"]*\"", "key=\"dbPath\" value=\"" + Db + "\""));
+    }
+
+    public object Sql(string sql, params object[] values)
+    {
+        using (SqliteConnection c = new SqliteConnection("Data Source=" + Db + ";Default Timeout=30"))
+        {
+            c.Open();
+            SqliteCommand cmd = c.CreateCommand();
+            cmd.CommandText = sql;
+            foreach (object v in values)
+                cmd.Parameters.Add(new SqliteParameter { Value = v });
+            return cmd.ExecuteScalar();
+        }
+    }
+
+    /// <summary>Runs a program of bin/ under Mono as its users do; returns what it printed.</summary>
+    public string Run(string exe, string args = "")
+    {
+        ProcessStartInfo info = new ProcessStartInfo("mono", exe + " " + args);
+        info.WorkingDirectory = Bin;
+        info.UseShellExecute = false;
+        info.RedirectStandardOutput = true;
+        info.EnvironmentVariables["MONO_IOMAP"] = "all";
+        info.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(Root, "eventlog");
+        using (Process p = Process.Start(info))
+        {
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+    }
+
+    public void Dispose()
+    {
+        string lockFile = Path.Combine(Bin, "eStatsService.exe.lock");
+        if (File.Exists(lockFile))
+            Process.Start("kill", "-TERM " + File.ReadAllText(lockFile).Trim()).WaitForExit();
+        for (int i = 0; i < 100 && File.Exists(lockFile); i++)
+            System.Threading.Thread.Sleep(100);
+        Directory.Delete(Root, true);
+    }
+}
