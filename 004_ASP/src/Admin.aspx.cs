@@ -18,7 +18,7 @@ public partial class frmAdmin : System.Web.UI.Page
 		bool isURLValid = true;
 		try
 		{
-			www.cynevio.com.au.Check obj = new www.cynevio.com.au.Check();
+			www.estats.com.au.Check obj = new www.estats.com.au.Check();
 			clientAuthenticationStatus = obj.GetResult(Request.Url.Authority, Functions.ClientID);
 		}
 		catch (System.Net.WebException)

@@ -14,7 +14,7 @@ public partial class footer : System.Web.UI.UserControl
     {
         try
         {
-            www.cynevio.com.au.Check licence = new www.cynevio.com.au.Check();
+            www.estats.com.au.Check licence = new www.estats.com.au.Check();
             int result = licence.GetResult(Request.Url.Authority, Functions.ClientID);
 
             if (result == 0)

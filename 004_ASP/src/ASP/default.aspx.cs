@@ -101,10 +101,10 @@ namespace ASP {
             return @__ctrl;
         }
 
-        private global::menu_ascx @__BuildControlMenu1() {
-            global::menu_ascx @__ctrl;
+        private global::ASP.menu_ascx @__BuildControlMenu1() {
+            global::ASP.menu_ascx @__ctrl;
 
-            @__ctrl = new global::menu_ascx();
+            @__ctrl = new global::ASP.menu_ascx();
 
             this.Menu1 = @__ctrl;
             // The user control is tied to this page before its ID is set and before it is added to
@@ -511,10 +511,10 @@ namespace ASP {
             return @__ctrl;
         }
 
-        private global::footer_ascx @__BuildControlFooter1() {
-            global::footer_ascx @__ctrl;
+        private global::ASP.footer_ascx @__BuildControlFooter1() {
+            global::ASP.footer_ascx @__ctrl;
 
-            @__ctrl = new global::footer_ascx();
+            @__ctrl = new global::ASP.footer_ascx();
 
             this.Footer1 = @__ctrl;
             @__ctrl.InitializeAsUserControl(this.Page);
@@ -541,7 +541,7 @@ namespace ASP {
 
             @__parser.AddParsedSubObject(new System.Web.UI.LiteralControl("\r\n        "));
 
-            global::menu_ascx __ctrl1 = this.__BuildControlMenu1();
+            global::ASP.menu_ascx __ctrl1 = this.__BuildControlMenu1();
 
             @__parser.AddParsedSubObject(__ctrl1);
 
@@ -768,7 +768,7 @@ namespace ASP {
 
             // The footer is added inside the form after the contents div closes, so it renders
             // below all panels.
-            global::footer_ascx __ctrl37 = this.__BuildControlFooter1();
+            global::ASP.footer_ascx __ctrl37 = this.__BuildControlFooter1();
 
             @__parser.AddParsedSubObject(__ctrl37);
 

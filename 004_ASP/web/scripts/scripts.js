@@ -1,0 +1,1 @@
+// Scripts the site's pages call.

@@ -1,0 +1,69 @@
+#!/bin/bash
+# Starts (or stops) the site on http://127.0.0.1:$PORT/ (8080 unless set): nginx in front of
+# fastcgi-mono-server4, which serves the site and the licence stand-in (/licence), and python3's
+# smtpd as the SMTP stand-in on port PORT+2. SITE is the installed site (site/ unless set).
+#   bash site.sh start | stop
+set -e
+cd "$(dirname "$0")"
+SITE=$(realpath "${SITE:-site}")
+PORT=${PORT:-8080}
+RUN=$SITE.run
+export MONO_IOMAP=all MONO_EVENTLOG_TYPE=local:$SITE/eventlog
+
+stop() {
+    for p in nginx fastcgi smtp; do
+        [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+        rm -f "$RUN/$p.pid"
+    done
+}
+
+case "$1" in
+start)
+    [ -f "$SITE/bin/eStatsSite.dll" ] || dotnet build "$(dirname "$0")/eStats.slnx"
+    stop
+    mkdir -p "$RUN"
+    # The licence web service and the SMTP stand-in are on this machine.
+    sed -i -e "s#key=\"www.estats.com.au.Check\" value=\"[^\"]*\"#key=\"www.estats.com.au.Check\" value=\"http://127.0.0.1:$PORT/licence/Check.asmx\"#" \
+        -e "s#<network port=\"[0-9]*\"#<network port=\"$((PORT + 2))\"#" "$SITE/web.config"
+    cat > "$RUN/nginx.conf" <<CONF
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 64; }
+http {
+    access_log $RUN/nginx-access.log;
+    client_body_temp_path $RUN;
+    fastcgi_temp_path $RUN;
+    server {
+        listen 127.0.0.1:$PORT;
+        root $SITE;
+        index default.aspx;
+        location / {
+            include /etc/nginx/fastcgi_params;
+            fastcgi_index default.aspx;
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_param PATH_INFO "";
+            fastcgi_pass 127.0.0.1:$((PORT + 1));
+        }
+    }
+}
+CONF
+    setsid fastcgi-mono-server4 "/applications=/:$SITE,/licence:$(realpath stubs/licence)" \
+        "/socket=tcp:127.0.0.1:$((PORT + 1))" </dev/null >"$RUN/fastcgi.log" 2>&1 &
+    echo $! >"$RUN/fastcgi.pid"
+    setsid python3 -m smtpd -n -c DebuggingServer "127.0.0.1:$((PORT + 2))" </dev/null >"$RUN/smtp.log" 2>&1 &
+    echo $! >"$RUN/smtp.pid"
+    nginx -c "$RUN/nginx.conf"
+    for i in $(seq 120); do
+        curl -s -o /dev/null "http://127.0.0.1:$PORT/login.aspx" && break
+        sleep 1
+    done
+    echo "eStats Xtreme: http://127.0.0.1:$PORT/login.aspx"
+    ;;
+stop)
+    stop
+    ;;
+*)
+    echo "usage: bash site.sh start | stop" >&2
+    exit 2
+    ;;
+esac
