@@ -54,7 +54,10 @@ CONF
     echo $! >"$RUN/smtp.pid"
     nginx -c "$RUN/nginx.conf"
     for i in $(seq 120); do
-        curl -s -o /dev/null "http://127.0.0.1:$PORT/login.aspx" && break
+        case $(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$PORT/login.aspx") in
+            000|502) ;;
+            *) break ;;
+        esac
         sleep 1
     done
     echo "eStats Xtreme: http://127.0.0.1:$PORT/login.aspx"

@@ -20,9 +20,10 @@ public class Installed : IDisposable
             if (!file.EndsWith(".lock") && !file.EndsWith("data.mdb"))
                 File.Copy(file, file.Replace(Built, Root));
         Sql(File.ReadAllText(Path.Combine(Repo, "data", "schema.sql")));
-        string config = Path.Combine(Bin, "eStatsService.exe.config");
-        File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config),
-            "key=\"dbPath\" value=\"[^\"]*\"", "key=\"dbPath\" value=\"" + Db + "\""));
+        File.Copy(Path.Combine(Repo, "004_ASP", "web", "web.config"), Path.Combine(Root, "web.config"), true);
+        foreach (string config in new[] { Path.Combine(Bin, "eStatsService.exe.config"), Path.Combine(Root, "web.config") })
+            File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config),
+                "key=\"dbPath\" value=\"[^\"]*\"", "key=\"dbPath\" value=\"" + Db + "\""));
     }
 
     public object Sql(string sql, params object[] values)
@@ -55,7 +56,7 @@ public class Installed : IDisposable
         }
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         string lockFile = Path.Combine(Bin, "eStatsService.exe.lock");
         if (File.Exists(lockFile))
