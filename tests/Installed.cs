@@ -20,10 +20,14 @@ public class Installed : IDisposable
             if (!file.EndsWith(".lock") && !file.EndsWith("data.mdb"))
                 File.Copy(file, file.Replace(Built, Root));
         Sql(File.ReadAllText(Path.Combine(Repo, "data", "schema.sql")));
+        // The tests' own sign-in, behind the licence refusal: a forms ticket for the name given.
+        File.WriteAllText(Path.Combine(Root, "testlogin.aspx"), "<%@ Page Language=\"C#\" %><script runat=\"server\">"
+            + "void Page_Load(object s, System.EventArgs e) { FormsAuthentication.SetAuthCookie(Request[\"id\"], false); }</script>");
         File.Copy(Path.Combine(Repo, "004_ASP", "web", "web.config"), Path.Combine(Root, "web.config"), true);
         foreach (string config in new[] { Path.Combine(Bin, "eStatsService.exe.config"), Path.Combine(Root, "web.config") })
             File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config),
-                "key=\"dbPath\" value=\"[^\"]*\"", "key=\"dbPath\" value=\"" + Db + "\""));
+                "key=\"dbPath\" value=\"[^\"]*\"", "key=\"dbPath\" value=\"" + Db + "\"")
+                .Replace("</configuration>", "<location path=\"testlogin.aspx\"><system.web><authorization><allow users=\"*\" /></authorization></system.web></location></configuration>"));
     }
 
     public object Sql(string sql, params object[] values)
@@ -56,8 +60,38 @@ public class Installed : IDisposable
         }
     }
 
+    public int SitePort;
+
+    /// <summary>Starts this copy of the site as the README does, on its own port.</summary>
+    public void StartSite(int port)
+    {
+        SitePort = port;
+        SiteScript("start");
+    }
+
+    void SiteScript(string command)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("bash", "site.sh " + command);
+        info.WorkingDirectory = Repo;
+        info.UseShellExecute = false;
+        info.EnvironmentVariables["SITE"] = Root;
+        info.EnvironmentVariables["PORT"] = SitePort.ToString();
+        Process.Start(info).WaitForExit();
+    }
+
+    /// <summary>A browser signed in as this name (a domain id, or admin) through the tests' own page.</summary>
+    public Browser SignedIn(string name)
+    {
+        return new Browser(SitePort).Get("testlogin.aspx?id=" + name);
+    }
+
     public virtual void Dispose()
     {
+        if (SitePort != 0)
+        {
+            SiteScript("stop");
+            Directory.Delete(Root + ".run", true);
+        }
         string lockFile = Path.Combine(Bin, "eStatsService.exe.lock");
         if (File.Exists(lockFile))
             Process.Start("kill", "-TERM " + File.ReadAllText(lockFile).Trim()).WaitForExit();

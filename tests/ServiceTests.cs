@@ -5,9 +5,12 @@ using System.Text;
 using System.Threading;
 using Xunit;
 
+[CollectionDefinition("processed")]
+public class Processed : ICollectionFixture<ProcessingRun> { }
+
 /// <summary>
 /// Starts the installed service through the loader, with logs for two domains and settings.dat a
-/// minute ahead, and waits for the run to end.
+/// minute ahead, waits for the run to end, then starts the site on the processed logs.
 /// </summary>
 public class ProcessingRun : Installed
 {
@@ -21,10 +24,10 @@ public class ProcessingRun : Installed
         string logs = Path.Combine(Root, "logs"), inactive = Path.Combine(Root, "inactive");
         Directory.CreateDirectory(logs);
         Directory.CreateDirectory(inactive);
-        Sql("INSERT INTO domain (name, path, password, email, active) VALUES ('example.com', ?, 'pw', 'owner@example.com', 1)", logs);
+        Sql("INSERT INTO domain (name, path, password, email, active) VALUES ('stats.test', ?, 'pw', 'owner@stats.test', 1)", logs);
         Sql("INSERT INTO domain (name, path, password, email, active) VALUES ('off.example.com', ?, 'pw', 'off@example.com', 0)", inactive);
-        // 1.2.3.0 - 1.2.3.255 and 9.9.9.9 alone
-        Sql("INSERT INTO range (start_ip, end_ip, country) VALUES (16909056, 16909311, 'AUSTRALIA'), (151587081, 151587081, 'GERMANY')");
+        // 1.2.3.0 - 1.2.3.255, 9.9.9.9 alone, and 127.0.0.1, where www.stats.test is (.ci/run)
+        Sql("INSERT INTO range (start_ip, end_ip, country) VALUES (16909056, 16909311, 'AUSTRALIA'), (151587081, 151587081, 'GERMANY'), (2130706433, 2130706433, 'AUSTRALIA')");
         Sql("INSERT INTO log (domain_id, [date], processed) VALUES (1, ?, 1)", Day(-2));
         Sql("INSERT INTO log (domain_id, [date], processed) VALUES (1, ?, 0)", Day(-9));
 
@@ -62,6 +65,7 @@ public class ProcessingRun : Installed
             Thread.Sleep(10);
         }
         Thread.Sleep(4000);
+        StartSite(18090);
     }
 
     const string Fields = "date time s-ip cs-method cs-uri-stem cs-uri-query s-port c-ip cs(User-Agent) cs(Referer) sc-status sc-bytes cs-bytes time-taken cs-host";
@@ -81,7 +85,8 @@ public class ProcessingRun : Installed
     }
 }
 
-public class ServiceTests : IClassFixture<ProcessingRun>
+[Collection("processed")]
+public class ServiceTests
 {
     readonly ProcessingRun run;
 

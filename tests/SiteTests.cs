@@ -93,7 +93,7 @@ public class SiteTests : IClassFixture<SiteRun>
     public void APathWithAug2006IsServedByTheLogPage()
     {
         Browser owner = site.SignedIn("1").Get("aug2006.htm");
-        Assert.Contains("log.aspx", owner.Body);
+        Assert.Contains("frmLog.Page_Load", owner.Body);
     }
 
     [Fact]

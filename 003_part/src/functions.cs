@@ -91,7 +91,7 @@ public class Functions {
       f.NumberDecimalDigits = 0;
       res = size.ToString("n",f)+" B";
     }
-    else if (size > 9999 && size <= 1000*1000) {
+    else if (size >= 1000 && size <= 1000*1000) {
       // No decimals are kept, so 15600 bytes gives "16 KB".
       size = size / 1000;
       res = size.ToString("n",f)+" KB";

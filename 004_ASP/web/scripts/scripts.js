@@ -1,1 +1,19 @@
 // Scripts the site's pages call.
+
+// A graph bar's label (the cell with this id) is highlighted while the bar is hovered.
+function h(id) {
+    document.getElementById(id).className = 'footer-highlight';
+}
+
+function u(id) {
+    document.getElementById(id).className = '';
+}
+
+// A country row (this id) is highlighted while hovered.
+function h1(id) {
+    document.getElementById(id).style.backgroundColor = '#e8eef4';
+}
+
+function u1(id) {
+    document.getElementById(id).style.backgroundColor = '';
+}
