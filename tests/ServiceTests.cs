@@ -65,6 +65,8 @@ public class ProcessingRun : Installed
             Thread.Sleep(10);
         }
         Thread.Sleep(4000);
+        string config = Path.Combine(Root, "web.config");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("key=\"actionTime\" value=\"02:00\"", "key=\"actionTime\" value=\"12:45\""));
         StartSite(18090);
     }
 

@@ -1,7 +1,11 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-public class SiteTests : IClassFixture<SiteRun>
+[CollectionDefinition("site")]
+public class Site : ICollectionFixture<SiteRun> { }
+
+[Collection("site")]
+public class SiteTests
 {
     readonly SiteRun site;
 
@@ -60,7 +64,7 @@ public class SiteTests : IClassFixture<SiteRun>
     [Fact]
     public void ASiteOwnerChangesTheirPassword()
     {
-        site.Sql("INSERT INTO domain (id, name, password) VALUES (50, 'change.example.com', 'old')");
+        site.Sql("INSERT INTO domain (id, name, path, password) VALUES (50, 'change.example.com', '/tmp/change/', 'old')");
         Browser owner = site.SignedIn("50");
         owner.Post("password.aspx", "txtCurrent", "bad", "txtNew", "new", "txtConfirm", "new", "btnSave", "Save");
         Assert.Equal(200, owner.Status);

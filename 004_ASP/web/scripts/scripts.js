@@ -17,3 +17,18 @@ function h1(id) {
 function u1(id) {
     document.getElementById(id).style.backgroundColor = '';
 }
+
+// The domain listing's links: each reloads admin.aspx with its action.
+function EnableDomain(id) {
+    window.location.href = 'admin.aspx?enable=' + id;
+}
+
+function DisableDomain(id) {
+    window.location.href = 'admin.aspx?disable=' + id;
+}
+
+function DeleteDomain(id, domain) {
+    if (confirm('Delete ' + domain + '?')) {
+        window.location.href = 'admin.aspx?delete=' + id;
+    }
+}
