@@ -22,6 +22,10 @@ start)
     [ -f "$SITE/bin/eStatsSite.dll" ] || dotnet build "$(dirname "$0")/eStats.slnx"
     stop
     mkdir -p "$RUN"
+    # Not installed yet: the setup's installer writes the database path, mail and admin settings.
+    if grep -q 'key="dbPath" value="data\\data.mdb"' "$SITE/web.config"; then
+        (cd "$SITE/bin" && mono InstallExample.exe "$SITE" 127.0.0.1 "" "" admin estats@localhost)
+    fi
     # The licence web service and the SMTP stand-in are on this machine.
     sed -i -e "s#key=\"www.estats.com.au.Check\" value=\"[^\"]*\"#key=\"www.estats.com.au.Check\" value=\"http://127.0.0.1:$PORT/licence/Check.asmx\"#" \
         -e "s#<network port=\"[0-9]*\"#<network port=\"$((PORT + 2))\"#" "$SITE/web.config"

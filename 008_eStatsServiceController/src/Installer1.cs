@@ -28,11 +28,12 @@ namespace eStatsServiceController
             XmlNode webConfigRootNode, webConfigNode;
             try
             {
-                // The install folder prefix drops the last 31 characters of assemblyPath: 22 for
-                // "\bin\eStatsService.exe" plus 9 for "\service" and one more. The same expression
-                // builds every path below, so change them together. A null assemblypath, or one
-                // shorter than 31 characters, throws and fails the install.
-                webConfigLocation = assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1)) + "web.config";
+                // The install folder prefix drops the last 29 characters of assemblyPath: 22 for
+                // "\bin\eStatsService.exe" plus 7 for "\service" less its backslash, which stays to
+                // end the folder. The same expression builds every path below, so change them
+                // together. A null assemblypath, or one shorter than 29 characters, throws and fails
+                // the install.
+                webConfigLocation = assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1)) + "web.config";
 
                 // Set the settings in the eStats Web.config file
                 webConfigDoc = new XmlDocument();
@@ -73,7 +74,7 @@ namespace eStatsServiceController
                                 {
                                     n.Attributes["value"].Value =
                                         assemblyPath.Substring(0,
-                                        (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1))
+                                        (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1))
                                         + @"data\data.mdb";
                                 }
                                 if (n.Attributes["key"].Value == "host")
@@ -125,7 +126,7 @@ namespace eStatsServiceController
             try
             {
                 string serviceConfigLocation =
-                    assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1))
+                    assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1))
                     + @"\bin\eStatsService.exe.config";
                 XmlDocument serviceConfigDoc = new XmlDocument();
                 serviceConfigDoc.XmlResolver = null;
@@ -160,7 +161,7 @@ namespace eStatsServiceController
 
                                 n.Attributes["value"].Value =
                                     assemblyPath.Substring(0,
-                                    (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1))
+                                    (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1))
                                     + @"data\data.mdb";
                             }
                         }

@@ -54,8 +54,8 @@ namespace System.ServiceProcess
             info.RedirectStandardError = true;
             info.WorkingDirectory = dir;
             Process.Start(info);
-            // The call returns once the service's process runs, as the control manager's does.
-            for (int i = 0; i < 100 && ProcessId(exe) == 0; i++)
+            // The call returns once the service has started: mono-service then handles SIGTERM.
+            for (int i = 0; i < 100 && !HandlesStop(ProcessId(exe)); i++)
                 System.Threading.Thread.Sleep(100);
             Refresh();
         }
@@ -98,7 +98,19 @@ namespace System.ServiceProcess
             int pid;
             if (!File.Exists(LockFile(exe)) || !int.TryParse(File.ReadAllText(LockFile(exe)).Trim(), out pid))
                 return 0;
-            return Directory.Exists("/proc/" + pid) ? pid : 0;
+            string status = "/proc/" + pid + "/status";
+            return File.Exists(status) && !File.ReadAllText(status).Contains("State:\tZ") ? pid : 0;
+        }
+
+        /// <summary>Whether the process catches SIGTERM (bit 15 of SigCgt in its status).</summary>
+        private static bool HandlesStop(int pid)
+        {
+            if (pid == 0)
+                return false;
+            foreach (string line in File.ReadAllLines("/proc/" + pid + "/status"))
+                if (line.StartsWith("SigCgt:"))
+                    return (Convert.ToUInt64(line.Substring(7).Trim(), 16) & 0x4000) != 0;
+            return false;
         }
     }
 }
