@@ -19,7 +19,7 @@ stop() {
 
 case "$1" in
 start)
-    [ -f "$SITE/bin/eStatsSite.dll" ] || dotnet build "$(dirname "$0")/eStats.slnx"
+    [ -f "$SITE/bin/eStatsSite.dll" ] || dotnet build eStats.slnx
     stop
     mkdir -p "$RUN"
     # Not installed yet: the setup's installer writes the database path, mail and admin settings.

@@ -92,7 +92,7 @@ public class TrayTests : IClassFixture<TraySession>
 
     public TrayTests(TraySession session) { this.session = session; }
 
-    string Status { get { return File.ReadAllText(Path.Combine(session.Bin, "processing.dat")); } set { File.WriteAllText(Path.Combine(session.Bin, "processing.dat"), value + "\n"); } }
+    void WriteStatus(string status) { File.WriteAllText(Path.Combine(session.Bin, "processing.dat"), status + "\n"); }
 
     [Fact]
     public void EveryTenSecondsTheIconShowsTheServicesState()
@@ -109,7 +109,7 @@ public class TrayTests : IClassFixture<TraySession>
             Assert.Equal("eStats Xtreme is idle.", tray.Icon.Text);
             Assert.False(tray.Menu.Items[2].Enabled);
             Assert.True(tray.Menu.Items[3].Enabled);
-            Status = "true";
+            WriteStatus("true");
             Tray.Wait(() => tray.Icon.Text == "eStats Xtreme is processing logs.");
             Assert.Equal("eStats Xtreme is processing logs.", tray.Icon.Text);
             File.Move(session.Registry, session.Registry + ".off");
@@ -119,7 +119,7 @@ public class TrayTests : IClassFixture<TraySession>
         }
         finally
         {
-            Status = "false";
+            WriteStatus("false");
             tray.Click(3);
             Tray.Wait(() => !File.Exists(Path.Combine(session.Bin, "eStatsService.exe.lock")));
             tray.Close();

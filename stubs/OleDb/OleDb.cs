@@ -10,7 +10,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public sealed class OleDbConnection : IDisposable
+    public sealed class OleDbConnection
     {
         internal SqliteConnection Inner;
 
@@ -43,8 +43,6 @@ namespace System.Data.OleDb
             Inner.Dispose();
             Inner = null;
         }
-
-        public void Dispose() { Close(); }
     }
 
     public sealed class OleDbException : DbException
@@ -68,7 +66,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public sealed class OleDbCommand : IDisposable
+    public sealed class OleDbCommand
     {
         public OleDbCommand() { Parameters = new OleDbParameterCollection(); }
 
@@ -103,11 +101,9 @@ namespace System.Data.OleDb
             SqliteCommand cmd = Prepare();
             return new OleDbDataReader(cmd.ExecuteReader());
         }
-
-        public void Dispose() { }
     }
 
-    public sealed class OleDbDataReader : IDisposable
+    public sealed class OleDbDataReader
     {
         readonly SqliteDataReader inner;
 
@@ -117,14 +113,10 @@ namespace System.Data.OleDb
 
         public object this[string name] { get { return inner[name]; } }
 
-        public object GetValue(int i) { return inner.GetValue(i); }
-
         public void Close() { inner.Close(); }
-
-        public void Dispose() { Close(); }
     }
 
-    public sealed class OleDbDataAdapter : IDisposable
+    public sealed class OleDbDataAdapter
     {
         public OleDbCommand SelectCommand { get; set; }
 
@@ -134,15 +126,11 @@ namespace System.Data.OleDb
             using (SqliteDataAdapter adapter = new SqliteDataAdapter(cmd))
                 return adapter.Fill(table);
         }
-
-        public void Dispose() { }
     }
 
     /// <summary>Rewrites the Jet SQL the program sends into SQLite's dialect.</summary>
     internal static class JetSql
     {
-        static readonly string[] Months = { "JAN", "FEB", "MAR", "APR", "MAY", "JUN", "JUL", "AUG", "SEP", "OCT", "NOV", "DEC" };
-
         public static string Translate(string sql)
         {
             // String literals stay as they are; only the text between them is rewritten.
@@ -178,14 +166,8 @@ namespace System.Data.OleDb
         /// <summary>A Jet date literal such as 5-MAR-2006 or 13-Dec-2026 10:00:00, as SQLite text.</summary>
         static string JetDate(string text)
         {
-            Match m = Regex.Match(text.Trim(), @"^(\d{1,2})-([A-Za-z]{3})-(\d{4})(?:\s+(\d{1,2}):(\d{2}):(\d{2}))?$");
-            if (!m.Success)
-                return DateTime.Parse(text, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss");
-            int month = Array.IndexOf(Months, m.Groups[2].Value.ToUpper()) + 1;
-            DateTime d = new DateTime(int.Parse(m.Groups[3].Value), month, int.Parse(m.Groups[1].Value));
-            if (m.Groups[4].Success)
-                d = d.Add(new TimeSpan(int.Parse(m.Groups[4].Value), int.Parse(m.Groups[5].Value), int.Parse(m.Groups[6].Value)));
-            return d.ToString("yyyy-MM-dd HH:mm:ss");
+            return DateTime.ParseExact(text.Trim(), new[] { "d-MMM-yyyy", "d-MMM-yyyy HH:mm:ss" },
+                CultureInfo.InvariantCulture, DateTimeStyles.None).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         /// <summary>SELECT TOP n ... becomes SELECT ... LIMIT n.</summary>
