@@ -43,16 +43,23 @@ public class Installed : IDisposable
         }
     }
 
-    /// <summary>Runs a program of bin/ under Mono as its users do; returns what it printed.</summary>
-    public string Run(string exe, string args = "")
+    /// <summary>Starts a program of bin/ under Mono as its users do, from bin, with what it prints redirected.</summary>
+    public Process Start(string exe, string args = "")
     {
         ProcessStartInfo info = new ProcessStartInfo("mono", exe + " " + args);
         info.WorkingDirectory = Bin;
         info.UseShellExecute = false;
         info.RedirectStandardOutput = true;
+        info.RedirectStandardError = true;
         info.EnvironmentVariables["MONO_IOMAP"] = "all";
         info.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(Root, "eventlog");
-        using (Process p = Process.Start(info))
+        return Process.Start(info);
+    }
+
+    /// <summary>Runs a program of bin/ to its end; returns what it printed on standard output.</summary>
+    public string Run(string exe, string args = "")
+    {
+        using (Process p = Start(exe, args))
         {
             string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();

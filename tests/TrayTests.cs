@@ -8,15 +8,14 @@ using Xunit;
 
 /// <summary>
 /// A window session for the tray program: Xvfb with trayer as its tray, a thread that runs the
-/// program's message loop as Program.Main does (again after each Quit), and an installed copy whose
-/// service the tray program controls, registered beside the program as the build does.
+/// program's message loop as Program.Main does, and an installed copy whose service the tray
+/// program controls, registered beside the program as the build does.
 /// </summary>
 public class TraySession : Installed
 {
     readonly Process xvfb, trayer;
     public readonly string Registry = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "services");
     public Control Ui;
-    public int LoopsEnded;
 
     public TraySession()
     {
@@ -33,11 +32,7 @@ public class TraySession : Installed
             Ui = new Control();
             Ui.CreateControl();
             ready.Set();
-            while (true)
-            {
-                Application.Run();
-                LoopsEnded++;
-            }
+            Application.Run();
         });
         thread.IsBackground = true;
         thread.SetApartmentState(ApartmentState.STA);
@@ -61,18 +56,20 @@ class Tray
 {
     static readonly Type ControllerType = Assembly.LoadFrom(Path.Combine(Installed.Built, "bin", "eStatsServiceController.exe")).GetType("eStatsServiceController.Controller");
     object controller;
+    readonly Control ui;
     public ContextMenuStrip Menu { get { return (ContextMenuStrip)Field("menu"); } }
     public NotifyIcon Icon { get { return (NotifyIcon)Field("notifyIcon"); } }
 
     public Tray(TraySession session)
     {
-        session.Ui.Invoke((MethodInvoker)(() => controller = Activator.CreateInstance(ControllerType, true)));
+        ui = session.Ui;
+        ui.Invoke((MethodInvoker)(() => controller = Activator.CreateInstance(ControllerType, true)));
     }
 
     object Field(string name) { return ControllerType.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller); }
 
-    /// <summary>One of the timer's polls, as its thread makes them.</summary>
-    public void Poll() { ControllerType.GetMethod("timer_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(controller, new object[] { null, null }); }
+    /// <summary>One of the timer's polls, made where the timer makes them: on the message-loop thread.</summary>
+    public void Poll() { ui.Invoke((MethodInvoker)(() => ControllerType.GetMethod("timer_Elapsed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(controller, new object[] { null, null }))); }
 
     public void Click(int item) { Menu.BeginInvoke((MethodInvoker)(() => Menu.Items[item].PerformClick())); }
 
@@ -176,12 +173,18 @@ public class TrayTests : IClassFixture<TraySession>
     [Fact]
     public void QuitEndsTheProgram()
     {
-        Tray tray = new Tray(session);
-        int ended = session.LoopsEnded;
-        tray.Click(5);
-        Tray.Wait(() => session.LoopsEnded > ended);
-        Assert.Equal(ended + 1, session.LoopsEnded);
-        tray.Close();
+        using (Process program = session.Start("eStatsServiceController.exe"))
+        {
+            Thread.Sleep(5000);
+            // A right click on the icon, alone at the right of the tray; Up then picks the menu's last item, Quit.
+            Process.Start("xdotool", "mousemove 787 13 click 3 sleep 1 key Up Return").WaitForExit();
+            bool ended = program.WaitForExit(10000);
+            if (!ended) program.Kill();
+            string output = program.StandardOutput.ReadToEnd() + program.StandardError.ReadToEnd();
+            Assert.True(ended, "still running after Quit " + output);
+            Assert.Equal(0, program.ExitCode);
+            Assert.Equal("", output);
+        }
     }
 }
 

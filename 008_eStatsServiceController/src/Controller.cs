@@ -68,6 +68,10 @@ namespace eStatsServiceController
 
             menu.Items.Add(mnuExit);
 
+            // The polls change the icon and the menu on this thread, the one that paints them: the
+            // timer hands each poll to the menu's handle, made here.
+            IntPtr handle = menu.Handle;
+            timer.SynchronizingObject = menu;
 
             container = new Container();
             notifyIcon = new NotifyIcon(container);
@@ -200,11 +204,15 @@ namespace eStatsServiceController
         }
 
         /// <summary>
-        /// Ends the message loop started by Application.Run in Main.
+        /// Ends the message loop started by Application.Run in Main, once the timer is stopped and
+        /// the icon disposed (Mono does not put it in the container): an icon left to the finalizer
+        /// outlives the loop and the program with it.
         /// </summary>
         private void mnuExit_Click(object sender, EventArgs e)
         {
             // Exit the program
+            timer.Stop();
+            notifyIcon.Dispose();
             Application.Exit();
         }
 
