@@ -95,9 +95,15 @@ public class StatsTests
     [Fact]
     public void TheProcessingSummaryListsTheMonthsRuns()
     {
+        string today = "<tr><td>" + DateTime.Now.Day + DateTime.Now.ToString("/MM/yyyy") + "[^<]*</td><td[^>]*>1</td><td[^>]*>1</td><td[^>]*>\\d+s</td>";
         Browser page = run.SignedIn("admin").Get("summary.aspx");
         Assert.Contains("<option selected=\"selected\" value=\"" + DateTime.Now.Year + "\">", page.Body);
-        Assert.Matches("<tr><td>" + DateTime.Now.ToString("dd/MM/yyyy") + "[^<]*</td><td[^>]*>1</td><td[^>]*>1</td><td[^>]*>\\d+s</td>", page.Body);
+        Assert.Matches(today, page.Body);
         Assert.Contains("<a href='admin.aspx'>Domain Listings</a><a href='config.aspx'>Configuration</a>", page.Body);
+        // Display shows the month picked: this month's run, and no run in another month.
+        string year = DateTime.Now.Year.ToString(), month = DateTime.Now.Month.ToString(), other = (DateTime.Now.Month % 12 + 1).ToString();
+        Assert.DoesNotMatch("<tr><td>\\d", page.Post("summary.aspx", "ddlMonths", other, "ddlYears", year, "btnDisplay", "Display").Body);
+        Assert.Contains("<option selected=\"selected\" value=\"" + other + "\">", page.Body);
+        Assert.Matches(today, page.Post("summary.aspx", "ddlMonths", month, "ddlYears", year, "btnDisplay", "Display").Body);
     }
 }

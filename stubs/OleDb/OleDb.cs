@@ -120,11 +120,22 @@ namespace System.Data.OleDb
     {
         public OleDbCommand SelectCommand { get; set; }
 
+        /// <summary>As Jet's: a closed connection is opened for the fill and closed again.</summary>
         public int Fill(DataTable table)
         {
-            using (SqliteCommand cmd = SelectCommand.Prepare())
-            using (SqliteDataAdapter adapter = new SqliteDataAdapter(cmd))
-                return adapter.Fill(table);
+            OleDbConnection connection = SelectCommand.Connection;
+            bool wasClosed = connection != null && connection.Inner == null;
+            if (wasClosed) connection.Open();
+            try
+            {
+                using (SqliteCommand cmd = SelectCommand.Prepare())
+                using (SqliteDataAdapter adapter = new SqliteDataAdapter(cmd))
+                    return adapter.Fill(table);
+            }
+            finally
+            {
+                if (wasClosed) connection.Close();
+            }
         }
     }
 
