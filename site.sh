@@ -12,7 +12,13 @@ export MONO_IOMAP=all MONO_EVENTLOG_TYPE=local:$SITE/eventlog
 
 stop() {
     for p in nginx fastcgi smtp; do
-        [ -f "$RUN/$p.pid" ] && kill "$(cat "$RUN/$p.pid")" 2>/dev/null || true
+        if [ -f "$RUN/$p.pid" ]; then
+            pid=$(cat "$RUN/$p.pid")
+            kill "$pid" 2>/dev/null || true
+            # Ended before stop returns, all its threads too (a zombie has let go of its port):
+            # the next start's fastcgi server needs this one's port.
+            while ps -o stat= -p "$pid" | grep -q "^[^Z]\|l"; do sleep 0.2; done
+        fi
         rm -f "$RUN/$p.pid"
     done
 }
@@ -58,13 +64,17 @@ CONF
     echo $! >"$RUN/smtp.pid"
     nginx -c "$RUN/nginx.conf"
     for i in $(seq 120); do
+        # A fastcgi server that has ended (its port taken, say) will not serve the site.
+        kill -0 "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || break
         case $(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$PORT/login.aspx") in
-            000|502) ;;
-            *) break ;;
+            000|502|504) ;;
+            *) echo "eStats Xtreme: http://127.0.0.1:$PORT/login.aspx"; exit 0 ;;
         esac
         sleep 1
     done
-    echo "eStats Xtreme: http://127.0.0.1:$PORT/login.aspx"
+    echo "eStats Xtreme did not start: see $RUN/fastcgi.log" >&2
+    stop
+    exit 1
     ;;
 stop)
     stop

@@ -69,21 +69,25 @@ public class Installed : IDisposable
 
     public int SitePort;
 
-    /// <summary>Starts this copy of the site as the README does, on its own port.</summary>
-    public void StartSite(int port)
+    /// <summary>Starts (or restarts) this copy of the site as the README does, on its own port; returns site.sh's exit code.</summary>
+    public int StartSite(int port)
     {
         SitePort = port;
-        SiteScript("start");
+        return SiteScript("start");
     }
 
-    void SiteScript(string command)
+    int SiteScript(string command)
     {
         ProcessStartInfo info = new ProcessStartInfo("bash", "site.sh " + command);
         info.WorkingDirectory = Repo;
         info.UseShellExecute = false;
         info.EnvironmentVariables["SITE"] = Root;
         info.EnvironmentVariables["PORT"] = SitePort.ToString();
-        Process.Start(info).WaitForExit();
+        using (Process p = Process.Start(info))
+        {
+            p.WaitForExit();
+            return p.ExitCode;
+        }
     }
 
     /// <summary>A browser signed in as this name (a domain id, or admin) through the tests' own page.</summary>

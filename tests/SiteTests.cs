@@ -1,4 +1,8 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 [CollectionDefinition("site")]
@@ -107,5 +111,35 @@ public class SiteTests
         Assert.Contains("<a href='default.aspx'>Back</a><a style='border-top: solid 1px Gray' href='logout.aspx'>Log out</a>", owner.Body);
         Assert.Contains("This trial version has expired.", owner.Text);
         Assert.Contains("This trial version has expired.", User().Get("login.aspx").Text);
+    }
+
+    [Fact]
+    public void StartingTheRunningSiteAgainServesItAgain()
+    {
+        User().Get("login.aspx");
+        Assert.Equal(0, site.StartSite(SiteRun.Port));
+        Assert.Equal(200, User().Get("login.aspx").Status);
+    }
+}
+
+public class SiteScriptTests
+{
+    [Fact]
+    public void StartFailsWhenTheFastCgiServersPortIsTaken()
+    {
+        using (Installed site = new Installed())
+        {
+            TcpListener taken = new TcpListener(IPAddress.Loopback, 18101);
+            taken.Start();
+            new Thread(() => { try { while (true) taken.AcceptTcpClient().Close(); } catch (Exception) { } }) { IsBackground = true }.Start();
+            try
+            {
+                Assert.Equal(1, site.StartSite(18100));
+            }
+            finally
+            {
+                taken.Stop();
+            }
+        }
     }
 }
