@@ -10,14 +10,18 @@ PORT=${PORT:-8080}
 RUN=$SITE.run
 export MONO_IOMAP=all MONO_EVENTLOG_TYPE=local:$SITE/eventlog
 
+# Whether process $1 still runs: a zombie whose threads have all ended has let go of its port.
+running() {
+    ps -o stat= -p "$1" | grep -q "^[^Z]\|l"
+}
+
 stop() {
     for p in nginx fastcgi smtp; do
         if [ -f "$RUN/$p.pid" ]; then
             pid=$(cat "$RUN/$p.pid")
             kill "$pid" 2>/dev/null || true
-            # Ended before stop returns, all its threads too (a zombie has let go of its port):
-            # the next start's fastcgi server needs this one's port.
-            while ps -o stat= -p "$pid" | grep -q "^[^Z]\|l"; do sleep 0.2; done
+            # Ended before stop returns: the next start's fastcgi server needs this one's port.
+            while running "$pid"; do sleep 0.2; done
         fi
         rm -f "$RUN/$p.pid"
     done
@@ -65,7 +69,7 @@ CONF
     nginx -c "$RUN/nginx.conf"
     for i in $(seq 120); do
         # A fastcgi server that has ended (its port taken, say) will not serve the site.
-        kill -0 "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || break
+        running "$(cat "$RUN/fastcgi.pid")" || break
         case $(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$PORT/login.aspx") in
             000|502|504) ;;
             *) echo "eStats Xtreme: http://127.0.0.1:$PORT/login.aspx"; exit 0 ;;

@@ -124,7 +124,7 @@ namespace System.Data.OleDb
         public int Fill(DataTable table)
         {
             OleDbConnection connection = SelectCommand.Connection;
-            bool wasClosed = connection != null && connection.Inner == null;
+            bool wasClosed = connection.Inner == null;
             if (wasClosed) connection.Open();
             try
             {
