@@ -52,6 +52,8 @@ public class Installed : IDisposable
         info.RedirectStandardOutput = true;
         info.RedirectStandardError = true;
         info.EnvironmentVariables["MONO_IOMAP"] = "all";
+        // A culture that writes decimal commas and its own month names, as many users' machines do.
+        info.EnvironmentVariables["LANG"] = "de_DE.UTF-8";
         info.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(Root, "eventlog");
         return Process.Start(info);
     }

@@ -26,6 +26,21 @@ public class ProcessingRun : Installed
         Directory.CreateDirectory(inactive);
         Sql("INSERT INTO domain (name, path, password, email, active) VALUES ('stats.test', ?, 'pw', 'owner@stats.test', 1)", logs);
         Sql("INSERT INTO domain (name, path, password, email, active) VALUES ('off.example.com', ?, 'pw', 'off@example.com', 0)", inactive);
+        // A busy day: eleven countries, ZAMBIA the most visited and last by name, and more bytes out than an int holds.
+        string busy = Path.Combine(Root, "busy");
+        Directory.CreateDirectory(busy);
+        Sql("INSERT INTO domain (id, name, path, password, email, active) VALUES (4, 'busy.test', ?, 'pw', 'busy@busy.test', 1)", busy);
+        string[] countries = { "AUSTRIA", "BELGIUM", "CANADA", "DENMARK", "EGYPT", "FRANCE", "GREECE", "HUNGARY", "INDIA", "JAPAN", "ZAMBIA" };
+        StringBuilder busyLines = new StringBuilder();
+        for (int i = 1; i <= countries.Length; i++)
+        {
+            Sql("INSERT INTO range (start_ip, end_ip, country) VALUES (?, ?, ?)", 335544320 + i, 335544320 + i, countries[i - 1]);
+            if (i < countries.Length)
+                busyLines.AppendLine(Line("20.0.0." + i, "/busy.htm", 200, "-"));
+        }
+        string zambia = Line("20.0.0.11", "/busy.htm", 200, "-").Replace(" 1000 200 ", " 2000000000 200 ");
+        busyLines.AppendLine(zambia).AppendLine(zambia);
+        Log(busy, "busy.log", Yesterday, Fields, busyLines.ToString());
         // 1.2.3.0 - 1.2.3.255, 9.9.9.9 alone, and 127.0.0.1, where www.stats.test is (.ci/run)
         Sql("INSERT INTO range (start_ip, end_ip, country) VALUES (16909056, 16909311, 'AUSTRALIA'), (151587081, 151587081, 'GERMANY'), (2130706433, 2130706433, 'AUSTRALIA')");
         Sql("INSERT INTO log (domain_id, [date], processed) VALUES (1, ?, 1)", Day(-2));
@@ -49,9 +64,17 @@ public class ProcessingRun : Installed
         Thread.Sleep(3000);
         UnprocessedRowsAfterStart = (long)Sql("SELECT COUNT(*) FROM log WHERE processed=0");
 
+        // The first run finds processing.dat unwritable (a folder) and fails at its start; the next one must still run.
+        string status = Path.Combine(Bin, "processing.dat");
+        File.Delete(status);
+        Directory.CreateDirectory(status);
         DateTime at = DateTime.Now.AddMinutes(DateTime.Now.Second > 50 ? 2 : 1);
         File.WriteAllText(Path.Combine(Bin, "settings.dat"), at.ToString("HH:mm") + "\n");
-        string status = Path.Combine(Bin, "processing.dat");
+        while (DateTime.Now < at.AddSeconds(5))
+            Thread.Sleep(100);
+        Directory.Delete(status);
+        at = at.AddMinutes(1);
+        File.WriteAllText(Path.Combine(Bin, "settings.dat"), at.ToString("HH:mm") + "\n");
         DateTime until = at.AddMinutes(2);
         while (DateTime.Now < until && !(StatusSeen.Contains("true") && StatusSeen[StatusSeen.Count - 1] == "false"))
         {
@@ -112,10 +135,20 @@ public class ServiceTests
             Assert.True(Count("SELECT COUNT(*) FROM " + top + " WHERE log_id=?", id) > 0, top);
         Assert.Equal(305, Count("SELECT hits FROM top_os WHERE log_id=? AND os_id=1", id));
         Assert.Equal(4, Count("SELECT COUNT(*) FROM address WHERE domain_id=1 AND year=?", ProcessingRun.Yesterday.Year));
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM app_log WHERE domain_count=1 AND log_count=1"));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM app_log WHERE domain_count=2 AND log_count=2"));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM app_log"));
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM domain WHERE last_processed IS NOT NULL"));
+        Assert.Equal(2, Count("SELECT COUNT(*) FROM domain WHERE last_processed IS NOT NULL"));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM log WHERE domain_id=2"));
+    }
+
+    [Fact]
+    public void ABusyDaysTotalsAndTopTenAreKeptUnderADecimalCommaCulture()
+    {
+        long id = Count("SELECT id FROM log WHERE domain_id=4");
+        Assert.Equal(4000010000, Count("SELECT data_out FROM log WHERE id=?", id));
+        Assert.Equal(4000000000, Count("SELECT data_out FROM address WHERE ip_address='20.0.0.11'"));
+        Assert.Equal(2, Count("SELECT hits FROM top_country WHERE log_id=? AND country='ZAMBIA'", id));
+        Assert.Equal("12|333334166.667", run.Sql("SELECT hits || '|' || round([size], 3) FROM top_page WHERE log_id=?", id));
     }
 
     [Fact]

@@ -95,7 +95,7 @@ public class StatsTests
     [Fact]
     public void TheProcessingSummaryListsTheMonthsRuns()
     {
-        string today = "<tr><td>" + DateTime.Now.Day + DateTime.Now.ToString("/MM/yyyy") + "[^<]*</td><td[^>]*>1</td><td[^>]*>1</td><td[^>]*>\\d+s</td>";
+        string today = "<tr><td>" + DateTime.Now.Day + DateTime.Now.ToString("/MM/yyyy") + "[^<]*</td><td[^>]*>2</td><td[^>]*>2</td><td[^>]*>\\d+s</td>";
         Browser page = run.SignedIn("admin").Get("summary.aspx");
         Assert.Contains("<option selected=\"selected\" value=\"" + DateTime.Now.Year + "\">", page.Body);
         Assert.Matches(today, page.Body);

@@ -475,7 +475,7 @@ namespace eStatsService
 								{
 									// A file whose date is already stored, or is today, is
 									// abandoned here. The finally block still closes the
-									// connection.
+									// file and the connection.
 									return;
 								}
 							}
@@ -577,6 +577,7 @@ namespace eStatsService
 			} 
 			finally 
 			{
+				if (f != null) f.Close();
 				conn.Close();
 				this.WriteToLog("Log closed.", System.Diagnostics.EventLogEntryType.SuccessAudit);
 			}
@@ -767,11 +768,11 @@ namespace eStatsService
 			
 			/* DATA OUT */
 			comm.CommandText = "SELECT SUM(entry.[sc-bytes]) AS [data_sum] FROM entry GROUP BY entry.log_id HAVING (((entry.log_id)=" + log_id + "))";
-			int bytes_out = 0;
+			long bytes_out = 0;
 			try 
 			{
 				
-				bytes_out = int.Parse(comm.ExecuteScalar().ToString());
+				bytes_out = long.Parse(comm.ExecuteScalar().ToString());
 				this.WriteToLog("Total data out saved", System.Diagnostics.EventLogEntryType.SuccessAudit);
 			} 
 			catch (Exception e) 
@@ -782,10 +783,10 @@ namespace eStatsService
 			
 			/* DATA IN */
 			comm.CommandText = "SELECT SUM(entry.[cs-bytes]) AS [data_sum] FROM entry GROUP BY entry.log_id HAVING (((entry.log_id)=" + log_id + "))";
-			int bytes_in = 0;
+			long bytes_in = 0;
 			try 
 			{
-				bytes_in = int.Parse(comm.ExecuteScalar().ToString());
+				bytes_in = long.Parse(comm.ExecuteScalar().ToString());
 				this.WriteToLog("Total Data in saved", System.Diagnostics.EventLogEntryType.SuccessAudit);
 			} 
 			catch (Exception e) 
@@ -796,10 +797,10 @@ namespace eStatsService
 			
 			/* TOTAL TIME TAKEN */
 			comm.CommandText = "SELECT SUM(entry.[time-taken]) AS [data_sum] FROM entry GROUP BY entry.log_id HAVING (((entry.log_id)=" + log_id + "))";
-			int time_taken = 0;
+			long time_taken = 0;
 			try 
 			{
-				time_taken = int.Parse(comm.ExecuteScalar().ToString());
+				time_taken = long.Parse(comm.ExecuteScalar().ToString());
 				this.WriteToLog("Total Time Taken saved", System.Diagnostics.EventLogEntryType.SuccessAudit);
 			} 
 			catch (Exception e) 
@@ -902,8 +903,8 @@ namespace eStatsService
 				+ ", log.max_pages = " + max_pages
 				+ ", log.nonpage_count = " + nonpage_count
 				+ ", log.processed = Yes"
-				+ ", log.start_time = #" + start_time.ToString("dd-MMM-yyyy HH:mm:ss") + "#"
-				+ ", log.end_time = #" + end_time.ToString("dd-MMM-yyyy HH:mm:ss") + "#"
+				+ ", log.start_time = #" + start_time.ToString("dd-MMM-yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#"
+				+ ", log.end_time = #" + end_time.ToString("dd-MMM-yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#"
 				+ " WHERE (((log.id) = " + log_id + "))";
 			try 
 			{
@@ -936,8 +937,8 @@ namespace eStatsService
 			{
 				string address = ips.Rows[i]["ip_address"].ToString();
 				string country = ips.Rows[i]["country"].ToString();
-				int address_bytes_in = int.Parse(ips.Rows[i]["data_in"].ToString());
-				int address_bytes_out = int.Parse(ips.Rows[i]["data_out"].ToString());
+				long address_bytes_in = long.Parse(ips.Rows[i]["data_in"].ToString());
+				long address_bytes_out = long.Parse(ips.Rows[i]["data_out"].ToString());
 				int hits = int.Parse(ips.Rows[i]["hits"].ToString());
 				this.UpdateAddressList(domain_id, address, country, address_bytes_in, address_bytes_out, hits, year);
 			}
@@ -982,12 +983,12 @@ namespace eStatsService
 				double error_count = double.Parse(tops.Rows[i]["error_count"].ToString().Replace("-", ""));
 				cmd.CommandText = "INSERT INTO top_page (log_id, page, hits, time_taken, [size], error_count) VALUES ("
 					+ log_id + ",@stem, "
-					+ stem_count + ", "
-					+ avg_time + ", "
-					+ avg_bytes + ", "
-					+ error_count +")";
+					+ stem_count + ", @avg_time, @avg_bytes, @error_count)";
 				cmd.Parameters.Clear();
 				cmd.Parameters.AddWithValue("@stem", stem);
+				cmd.Parameters.AddWithValue("@avg_time", avg_time);
+				cmd.Parameters.AddWithValue("@avg_bytes", avg_bytes);
+				cmd.Parameters.AddWithValue("@error_count", error_count);
 				try 
 				{
 					cmd.ExecuteNonQuery();
@@ -1037,12 +1038,12 @@ namespace eStatsService
 				double error_count = double.Parse(tops.Rows[i]["error_count"].ToString().Replace("-", ""));
 				cmd.CommandText = "INSERT INTO top_nonpage (log_id, page, hits, time_taken, [size], error_count) VALUES ("
 					+ log_id + ", @stem, "
-					+ stem_count + ", "
-					+ avg_time + ", "
-					+ avg_bytes + ", "
-					+ error_count +")";
+					+ stem_count + ", @avg_time, @avg_bytes, @error_count)";
 				cmd.Parameters.Clear();
 				cmd.Parameters.AddWithValue("@stem", stem);
+				cmd.Parameters.AddWithValue("@avg_time", avg_time);
+				cmd.Parameters.AddWithValue("@avg_bytes", avg_bytes);
+				cmd.Parameters.AddWithValue("@error_count", error_count);
 				try 
 				{
 					cmd.ExecuteNonQuery();
@@ -1186,7 +1187,7 @@ namespace eStatsService
             (SELECT entry.log_id, entry.se_id, Count(entry.[c-ip]) AS session_count, entry.[c-ip]
             FROM entry
             GROUP BY entry.log_id, entry.se_id, entry.[c-ip]
-            HAVING (((entry.log_id)=" + log_id + ")) ORDER BY Count(entry.[c-ip]) DESC) GROUP BY se_id";
+            HAVING (((entry.log_id)=" + log_id + ")) ORDER BY Count(entry.[c-ip]) DESC) GROUP BY se_id ORDER BY Sum([session_count]) DESC";
 			OleDbCommand cmd = new OleDbCommand();
 			cmd.Connection = conn;
 			try 
@@ -1234,7 +1235,7 @@ namespace eStatsService
             (SELECT entry.log_id, entry.country, Count(entry.[c-ip]) AS session_count, entry.[c-ip]
             FROM entry
             GROUP BY entry.log_id, entry.country, entry.[c-ip]
-            HAVING (((entry.log_id)=" + log_id + "))ORDER BY Count(entry.[c-ip]) DESC) GROUP BY country";
+            HAVING (((entry.log_id)=" + log_id + "))ORDER BY Count(entry.[c-ip]) DESC) GROUP BY country ORDER BY Sum([session_count]) DESC";
 			OleDbCommand cmd = new OleDbCommand();
 			cmd.Connection = conn;
 			try 
@@ -1283,7 +1284,7 @@ namespace eStatsService
             (SELECT entry.log_id, entry.os_id, Count(entry.[c-ip]) AS session_count, entry.[c-ip]
             FROM entry
             GROUP BY entry.log_id, entry.os_id, entry.[c-ip]
-            HAVING (((entry.log_id)=" + log_id + ")) ORDER BY Count(entry.[c-ip]) DESC) GROUP BY os_id";
+            HAVING (((entry.log_id)=" + log_id + ")) ORDER BY Count(entry.[c-ip]) DESC) GROUP BY os_id ORDER BY Sum([session_count]) DESC";
 			OleDbCommand cmd = new OleDbCommand();
 			cmd.Connection = conn;
 			try 
@@ -1330,7 +1331,7 @@ namespace eStatsService
             (SELECT entry.log_id, entry.browser_id, Count(entry.[c-ip]) AS session_count, entry.[c-ip]
             FROM entry
             GROUP BY entry.log_id, entry.browser_id, entry.[c-ip]
-            HAVING (((entry.log_id)=" + log_id + ")) ORDER BY Count(entry.[c-ip]) DESC) GROUP BY browser_id";
+            HAVING (((entry.log_id)=" + log_id + ")) ORDER BY Count(entry.[c-ip]) DESC) GROUP BY browser_id ORDER BY Sum([session_count]) DESC";
 			OleDbCommand cmd = new OleDbCommand();
 			cmd.Connection = conn;
 			try 
@@ -1374,7 +1375,7 @@ namespace eStatsService
 		/// <param name="bytes_out">total data out</param>
 		/// <param name="hits">Total number of hits</param>
 		/// <param name="year">Year</param>
-		private void UpdateAddressList(int domain_id, string address, string country, int bytes_in, int bytes_out, int hits, int year) 
+		private void UpdateAddressList(int domain_id, string address, string country, long bytes_in, long bytes_out, int hits, int year) 
 		{
 		
 			OleDbCommand cmd = new OleDbCommand();
@@ -1701,8 +1702,14 @@ namespace eStatsService
 		{
 			this.running = true;
 			this.last_run = DateTime.Now;
-			this.ProcessDomains();
-			this.running = false;
+			try
+			{
+				this.ProcessDomains();
+			}
+			finally
+			{
+				this.running = false;
+			}
 		}
 
 		private void SetProcessingStatus(string status) 
