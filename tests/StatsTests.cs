@@ -90,6 +90,8 @@ public class StatsTests
             + "&country_2=GERMANY&sessions_2=1&hits_2=2&country_3=UNKNOWN&sessions_3=1&hits_3=1",
             Owner("getCountries.aspx?id=" + id).Body.Trim());
         Assert.StartsWith("locationz=AUSTRALIA&countries=0", Owner("getCountries.aspx").Body);
+        // Another domain's log gives none of its countries.
+        Assert.Equal("locationz=AUSTRALIA&countries=0&", Owner("getCountries.aspx?id=" + run.Sql("SELECT id FROM log WHERE domain_id=4")).Body.Trim());
     }
 
     [Fact]

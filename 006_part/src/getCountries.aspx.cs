@@ -21,7 +21,7 @@ public partial class getCountries : System.Web.UI.Page
             OleDbDataAdapter adapter1 = new OleDbDataAdapter();
             adapter1.SelectCommand = new OleDbCommand();
             adapter1.SelectCommand.Connection = new OleDbConnection(Database.ConnectionString());
-            adapter1.SelectCommand.CommandText = "SELECT top_country.* FROM log INNER JOIN top_country ON log.id = top_country.log_id WHERE log.id = ? ORDER BY hits DESC, country ASC";
+            adapter1.SelectCommand.CommandText = "SELECT top_country.* FROM log INNER JOIN top_country ON log.id = top_country.log_id WHERE log.id = ? AND log.domain_id = ? ORDER BY hits DESC, country ASC";
             int log_id;
             int.TryParse(id, out log_id);
             adapter1.SelectCommand.Parameters.AddWithValue("?", log_id);
@@ -32,6 +32,7 @@ public partial class getCountries : System.Web.UI.Page
                 adapter1.SelectCommand.Connection.Open();
 
                 int iUserId = int.Parse(this.Page.User.Identity.Name);
+                adapter1.SelectCommand.Parameters.AddWithValue("?", iUserId);
 
                 OleDbCommand comm1 = new OleDbCommand();
                 comm1.Connection = adapter1.SelectCommand.Connection;
@@ -39,7 +40,7 @@ public partial class getCountries : System.Web.UI.Page
                 domain_name = comm1.ExecuteScalar().ToString(); ;
                 
                 IPHostEntry host = Dns.GetHostEntry("www." + domain_name);
-                string ip_address = host.AddressList[0].ToString();
+                string ip_address = Array.Find(host.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork).ToString();
                 string country_from_ip = getCountry(ref comm1, ip_address);
 
                 adapter1.Fill(dTable1);
