@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The administration pages, signed in as admin.</summary>
@@ -17,15 +18,15 @@ public class AdminTests
     [Fact]
     public void TheListingShowsEveryDomainWithItsTotals()
     {
-        site.Sql("INSERT INTO domain (name, path, password, email, active, last_processed) VALUES ('list.test', 'C:\\logs\\list\\', 'secret', 'me@list.test', 1, '2006-08-01 02:00:00')");
+        site.Sql("INSERT INTO domain (name, path, password, email, active, last_processed) VALUES ('list.test', 'C:\\logs\\list\\', 'se<cr&et', 'me@list.test', 1, '2006-08-01 02:00:00')");
         long id = Id("list.test");
         site.Sql("INSERT INTO log (domain_id, [date], data_in, data_out, processed) VALUES (?, '2006-07-30', 1024, 2048, 1), (?, '2006-07-31', 1024, 2048, 1)", id, id);
         Browser page = Admin().Get("admin.aspx");
         Assert.Contains("<a href='admin.aspx?edit=" + id + "'>list.test</a>", page.Body);
-        Assert.Contains("list 2 2.00 KB 4.00 KB secret 01/08/2006", page.Text);
+        Assert.Contains("list 2 2.00 KB 4.00 KB se&lt;cr&amp;et 01/08/2006", page.Text);
         Assert.Contains("mailto:me@list.test", page.Body);
-        Assert.Contains("javascript:DisableDomain('" + id + "')", page.Body);
-        Assert.Contains("javascript:DeleteDomain('" + id + "','list.test')", page.Body);
+        Assert.Matches("javascript:DisableDomain\\('" + id + "','\\w+'\\)", page.Body);
+        Assert.Matches("javascript:DeleteDomain\\('" + id + "','list.test','\\w+'\\)", page.Body);
         Assert.Contains(site.Sql("SELECT COUNT(*) FROM domain") + " Domains", page.Text);
     }
 
@@ -66,12 +67,18 @@ public class AdminTests
     {
         site.Sql("INSERT INTO domain (name, path, active) VALUES ('links.test', 'C:\\links\\', 1)");
         long id = Id("links.test");
-        Assert.EndsWith("/admin.aspx", Admin().Get("admin.aspx?disable=" + id).Location);
-        Assert.Equal(false, site.Sql("SELECT active FROM domain WHERE id=?", id));
-        Assert.Contains("javascript:EnableDomain('" + id + "')", Admin().Get("admin.aspx").Body);
-        Admin().Get("admin.aspx?enable=" + id);
+        Browser admin = Admin();
+        string token = Regex.Match(admin.Get("admin.aspx").Body, "DisableDomain\\('" + id + "','(\\w+)'\\)").Groups[1].Value;
+        // Without the listing's token, as from another site's page, the domain is only listed.
+        foreach (string action in new[] { "disable", "delete" })
+            Assert.Contains("links.test", admin.Get("admin.aspx?" + action + "=" + id).Body);
         Assert.Equal(true, site.Sql("SELECT active FROM domain WHERE id=?", id));
-        Admin().Get("admin.aspx?delete=" + id);
+        Assert.EndsWith("/admin.aspx", admin.Get("admin.aspx?disable=" + id + "&token=" + token).Location);
+        Assert.Equal(false, site.Sql("SELECT active FROM domain WHERE id=?", id));
+        Assert.Contains("javascript:EnableDomain('" + id + "','" + token + "')", admin.Get("admin.aspx").Body);
+        admin.Get("admin.aspx?enable=" + id + "&token=" + token);
+        Assert.Equal(true, site.Sql("SELECT active FROM domain WHERE id=?", id));
+        admin.Get("admin.aspx?delete=" + id + "&token=" + token);
         Assert.Null(site.Sql("SELECT id FROM domain WHERE id=?", id));
     }
 
@@ -86,6 +93,28 @@ public class AdminTests
         Assert.Contains("key=\"actionTime\" value=\"15:15\"", site.Config);
         Assert.Equal("15:15", File.ReadAllText(Path.Combine(site.Bin, "settings.dat")).Trim());
         Assert.EndsWith("/admin.aspx", Admin().Post("config.aspx", "btnCancel", "Cancel").Location);
+    }
+
+    [Fact]
+    public void ASaveThatFailsSaysWhyAndLeavesSettingsDat()
+    {
+        string config = Path.Combine(site.Root, "web.config"), settings = Path.Combine(site.Bin, "settings.dat"), time = File.ReadAllText(settings);
+        // web.config read-only, for root too.
+        File.SetAttributes(config, FileAttributes.ReadOnly);
+        System.Diagnostics.Process.Start("chattr", "+i " + config).WaitForExit();
+        try
+        {
+            Browser failed = Admin().Post("config.aspx", "txtSmtp", "127.0.0.1", "txtAdminEmail", "stats@example.com", "txtPassword", "admin",
+                "ddlHours", "04", "ddlMins", "45", "ddlPeriod", "AM", "btnSave", "Save");
+            Assert.Equal(200, failed.Status);
+            Assert.Contains("Access to the path", failed.Body);
+            Assert.Equal(time, File.ReadAllText(settings));
+        }
+        finally
+        {
+            System.Diagnostics.Process.Start("chattr", "-i " + config).WaitForExit();
+            File.SetAttributes(config, FileAttributes.Normal);
+        }
     }
 
     [Theory]

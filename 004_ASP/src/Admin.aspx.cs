@@ -45,21 +45,29 @@ public partial class frmAdmin : System.Web.UI.Page
 
 		oda = new OleDbDataAdapter();
 
+		// The listing's enable, disable and delete links carry this session's token: a request
+		// without it, such as another site's page can make, only lists the domains.
+		if (Session["token"] == null)
+		{
+			Session["token"] = Guid.NewGuid().ToString("N");
+		}
+		string token = (string)Session["token"];
+
 		if (!Page.IsPostBack)
 		{
 			if (Request.QueryString["edit"] != null)
 			{
 				LoadEdit(int.Parse(Request.QueryString["edit"]));
 			}
-			else if (Request.QueryString["delete"] != null)
+			else if (Request.QueryString["delete"] != null && Request.QueryString["token"] == token)
 			{
 				DeleteDomain(int.Parse(Request.QueryString["delete"]));
 			}
-			else if (Request.QueryString["enable"] != null)
+			else if (Request.QueryString["enable"] != null && Request.QueryString["token"] == token)
 			{
 				EnableDomain(int.Parse(Request.QueryString["enable"]));
 			}
-			else if (Request.QueryString["disable"] != null)
+			else if (Request.QueryString["disable"] != null && Request.QueryString["token"] == token)
 			{
 				DisableDomain(int.Parse(Request.QueryString["disable"]));
 			}
@@ -275,7 +283,7 @@ public partial class frmAdmin : System.Web.UI.Page
 				row.Cells.Add(td_dataout);
 
 				HtmlTableCell td_password = new HtmlTableCell();
-				td_password.InnerHtml = password;
+				td_password.InnerText = password;
 				row.Cells.Add(td_password);
 
 				HtmlTableCell td_lastprocessed = new HtmlTableCell();
@@ -309,18 +317,18 @@ public partial class frmAdmin : System.Web.UI.Page
 				td_enabled.Style.Add("padding-right", "5px");
 				if (active)
 				{
-					td_enabled.InnerHtml = "<a class='active' href=\"javascript:DisableDomain('" + id + "')\" title='Disable " + domain + "'></a>";
+					td_enabled.InnerHtml = "<a class='active' href=\"javascript:DisableDomain('" + id + "','" + Session["token"] + "')\" title='Disable " + domain + "'></a>";
 				}
 				else
 				{
-					td_enabled.InnerHtml = "<a class='inactive' href=\"javascript:EnableDomain('" + id + "')\" title='Enable " + domain + "'></a>";
+					td_enabled.InnerHtml = "<a class='inactive' href=\"javascript:EnableDomain('" + id + "','" + Session["token"] + "')\" title='Enable " + domain + "'></a>";
 				}
 				row.Cells.Add(td_enabled);
 
 				HtmlTableCell td_delete = new HtmlTableCell();
 				td_delete.Style.Add("text-align", "center");
 				td_delete.Style.Add("padding-right", "5px");
-				td_delete.InnerHtml = "<a class='delete' href=\"javascript:DeleteDomain('" + id + "','" + domain + "')\" title='Delete " + domain + "'></a>";
+				td_delete.InnerHtml = "<a class='delete' href=\"javascript:DeleteDomain('" + id + "','" + domain + "','" + Session["token"] + "')\" title='Delete " + domain + "'></a>";
 				row.Cells.Add(td_delete);
 
 				tblDomains.Rows.Add(row);

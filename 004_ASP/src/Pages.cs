@@ -80,7 +80,7 @@ public class frmSummary : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         DataTable dt = new DataTable();
 
         try { oda.Fill(dt); }
-        catch (Exception) { }
+        catch (Exception ex) { Response.Write("Error: " + ex.Message); }
 
         for (int i = 0; i < dt.Rows.Count; i++)
         {
@@ -101,7 +101,7 @@ public class frmSummary : System.Web.UI.Page, System.Web.SessionState.IRequiresS
         DataTable dt = new DataTable();
 
         try { oda.Fill(dt); }
-        catch (Exception) { }
+        catch (Exception ex) { Response.Write("Error: " + ex.Message); }
 
         for (int i = 0; i < dt.Rows.Count; i++)
         {
@@ -284,6 +284,7 @@ public class frmConfig : System.Web.UI.Page, System.Web.SessionState.IRequiresSe
             catch (Exception ex)
             {
                 Response.Write(ex.Message);
+                return;
             }
 
             StreamWriter sw = new StreamWriter(Server.MapPath("bin\\settings.dat"), false);

@@ -96,10 +96,7 @@ public partial class frmDefault : System.Web.UI.Page
 
     void loadSummaryMonth(int month, int year)
     {
-        // The label date is built as day-month-year text and parsed with the current culture, so
-        // the month and day may be read the other way round under a culture that expects month
-        // first.
-        lblSummary_Month.InnerHtml = "SUMMARY FOR " + DateTime.Parse( "01-" + month.ToString("00") + "-" + year.ToString() ).ToString("MMMM yyyy").ToUpper();
+        lblSummary_Month.InnerHtml = "SUMMARY FOR " + new DateTime(year, month, 1).ToString("MMMM yyyy").ToUpper();
 
         comm.CommandText = "SELECT " +
                 "Count(log.domain_id) AS CountOfdomain_id, " +
@@ -121,7 +118,7 @@ public partial class frmDefault : System.Web.UI.Page
                 "AND ((log.processed)=Yes) AND ((log.is_valid)=Yes));";
 
 
-        OleDbDataReader rs;
+        OleDbDataReader rs = null;
 
         try
         {
@@ -172,6 +169,11 @@ public partial class frmDefault : System.Web.UI.Page
         {
             Response.Write("Error: " + ex.Message);
         }
+        finally
+        {
+            // A value that fails to parse must not leave the reader open on the shared command.
+            if (rs != null) rs.Close();
+        }
     }
 
 
@@ -199,7 +201,7 @@ public partial class frmDefault : System.Web.UI.Page
                 "AND ((log.processed)=Yes) AND ((log.is_valid)=Yes));";
 
 
-        OleDbDataReader rs;
+        OleDbDataReader rs = null;
 
         try
         {
@@ -246,6 +248,11 @@ public partial class frmDefault : System.Web.UI.Page
         {
             Response.Write("Error: " + ex.Message);
         }
+        finally
+        {
+            // A value that fails to parse must not leave the reader open on the shared command.
+            if (rs != null) rs.Close();
+        }
     }
 
 
@@ -256,7 +263,7 @@ public partial class frmDefault : System.Web.UI.Page
         // block.
         int maxDay = DateTime.DaysInMonth(year, month);
 
-        lblViews_Sessions.InnerHtml = "VIEWS BY UNIQUE VISITORS FOR " + DateTime.Parse("01-" + month.ToString("00") + "-" + year.ToString()).ToString("MMMM yyyy").ToUpper();
+        lblViews_Sessions.InnerHtml = "VIEWS BY UNIQUE VISITORS FOR " + new DateTime(year, month, 1).ToString("MMMM yyyy").ToUpper();
 
 
 
@@ -333,8 +340,10 @@ public partial class frmDefault : System.Web.UI.Page
             double p = ((double)y / (double)max) * 100.0;
             int x = (int)p;
 
-            // A day with a small but nonzero count can truncate to 0 here and is then drawn as
-            // empty, unlike the page and bandwidth graphs, which keep it at 1px.
+            // A day with any visitors keeps at least a 1px bar, as in the page and bandwidth graphs.
+            if (x == 0 && p > 0)
+                x = 1;
+
             if (x > 0)
             {
                 td3.InnerHtml = "<div>" + Functions.FormatCount(y) +
@@ -369,7 +378,7 @@ public partial class frmDefault : System.Web.UI.Page
     {
         int maxDay = DateTime.DaysInMonth(year, month);
 
-        lblViews_Bandwith.InnerHtml = "BANDWIDTH USAGE (OUTGOING) FOR " + DateTime.Parse("01-" + month.ToString("00") + "-" + year.ToString()).ToString("MMMM yyyy").ToUpper();
+        lblViews_Bandwith.InnerHtml = "BANDWIDTH USAGE (OUTGOING) FOR " + new DateTime(year, month, 1).ToString("MMMM yyyy").ToUpper();
         
 
 
@@ -471,7 +480,7 @@ public partial class frmDefault : System.Web.UI.Page
     {
         int maxDay = DateTime.DaysInMonth(year, month);
 
-        lblViews_Pages.InnerHtml = "VIEWS BY PAGE FOR " + DateTime.Parse("01-" + month.ToString("00") + "-" + year.ToString()).ToString("MMMM yyyy").ToUpper();
+        lblViews_Pages.InnerHtml = "VIEWS BY PAGE FOR " + new DateTime(year, month, 1).ToString("MMMM yyyy").ToUpper();
 
         Hashtable h = new Hashtable();
         int max = 0;
@@ -663,9 +672,8 @@ public partial class frmDefault : System.Web.UI.Page
             HtmlTableCell td3 = new HtmlTableCell();
             td3.Attributes.Add("id", "m1" + i.ToString());
 
-            // A fixed year is used only to get the month's short name. The string is parsed by the
-            // current culture, so its day and month order depends on that culture.
-            DateTime dt = DateTime.Parse("1/" + month.ToString() + "/2006");
+            // A fixed year is used only to get the month's short name.
+            DateTime dt = new DateTime(2006, month, 1);
 
             td3.InnerText = dt.ToString("MMM").ToUpper();
             

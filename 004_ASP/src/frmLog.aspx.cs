@@ -29,10 +29,7 @@ public partial class frmLog : System.Web.UI.Page
         int month = int.Parse(Request.QueryString["m"]);
         int year = int.Parse(Request.QueryString["y"]);
 
-        // The text is built in day/month/year order and read by DateTime.Parse using the current
-        // culture. For example, 3/4/2008 is read as 3 April only where the culture reads dates day
-        // first.
-        summary.InnerHtml = "Daily Summary For " + DateTime.Parse(day + "/" + month + "/" + year).ToLongDateString();
+        summary.InnerHtml = "Daily Summary For " + new DateTime(year, month, day).ToLongDateString();
 
         conn = new OleDbConnection();
         conn.ConnectionString = Database.ConnectionString();

@@ -13,7 +13,12 @@ public partial class frmLogin : System.Web.UI.Page
 {
     public string strConnectionString;
     public string strProvider;
-    public int intLoginAttempts;
+    // Failed attempts are counted in the session, so the count outlives the request.
+    public int intLoginAttempts
+    {
+        get { return Session["intLoginAttempts"] == null ? 0 : (int)Session["intLoginAttempts"]; }
+        set { Session["intLoginAttempts"] = value; }
+    }
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -129,7 +134,7 @@ public partial class frmLogin : System.Web.UI.Page
         else
         {
             intLoginAttempts = intLoginAttempts + 1;
-            if (intLoginAttempts == 3)
+            if (intLoginAttempts >= 3)
             {
                 //stop counting
                 lblExpired.Text = "Too Many Attempts - Takes Too Long";
@@ -145,7 +150,7 @@ public partial class frmLogin : System.Web.UI.Page
     {
         txtUsername.Text = txtUsername.Text.Replace("www.", "");
 
-        if (intLoginAttempts == 3)
+        if (intLoginAttempts >= 3)
         {
             lblExpired.Text = "Too Many Attempts - Takes Too Long";
             args.IsValid = false;

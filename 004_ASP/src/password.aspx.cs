@@ -33,7 +33,7 @@ public class frmPassword : System.Web.UI.Page
     {
         if (this.Page.User.Identity.Name == "admin")
         {
-            Response.Redirect("admin.aspx", false);
+            Response.Redirect("admin.aspx", true);
         }
 
         txtCurrent.Focus();
@@ -105,6 +105,7 @@ public class frmPassword : System.Web.UI.Page
             {
                 Response.Write(comm.CommandText + "<br>");
                 Response.Write("Error: " + ex.Message);
+                return;
             }
             finally
             {

@@ -18,17 +18,17 @@ function u1(id) {
     document.getElementById(id).style.backgroundColor = '';
 }
 
-// The domain listing's links: each reloads admin.aspx with its action.
-function EnableDomain(id) {
-    window.location.href = 'admin.aspx?enable=' + id;
+// The domain listing's links: each reloads admin.aspx with its action and the session's token.
+function EnableDomain(id, token) {
+    window.location.href = 'admin.aspx?enable=' + id + '&token=' + token;
 }
 
-function DisableDomain(id) {
-    window.location.href = 'admin.aspx?disable=' + id;
+function DisableDomain(id, token) {
+    window.location.href = 'admin.aspx?disable=' + id + '&token=' + token;
 }
 
-function DeleteDomain(id, domain) {
+function DeleteDomain(id, domain, token) {
     if (confirm('Delete ' + domain + '?')) {
-        window.location.href = 'admin.aspx?delete=' + id;
+        window.location.href = 'admin.aspx?delete=' + id + '&token=' + token;
     }
 }
