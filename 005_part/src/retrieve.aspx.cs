@@ -53,10 +53,8 @@ public partial class frmRetrieve : System.Web.UI.Page
 
     protected void btnRetrieve_Click(object sender, EventArgs e)
     {
-        if (Page.IsValid == true)
+        if (Page.IsValid == true && SendPassword())
         {
-            SendPassword();
-
             row1.Visible = false;
             row2.Visible = false;
             success.Visible = true;
@@ -72,7 +70,7 @@ public partial class frmRetrieve : System.Web.UI.Page
         }
     }
 
-    private void SendPassword()
+    private bool SendPassword()
     {
         OleDbCommand cmd = new OleDbCommand();
         cmd.Connection = new OleDbConnection(Database.ConnectionString());
@@ -87,7 +85,7 @@ public partial class frmRetrieve : System.Web.UI.Page
         {
             cmd.Connection.Open();
 
-            to = cmd.ExecuteScalar().ToString();
+            to = (string)cmd.ExecuteScalar();
 
             cmd.CommandText = "SELECT password FROM [domain] WHERE name=?";
             password = cmd.ExecuteScalar().ToString();
@@ -95,6 +93,7 @@ public partial class frmRetrieve : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("Error: " + ex.Message);
+            return false;
         }
         finally
         {
@@ -114,8 +113,6 @@ public partial class frmRetrieve : System.Web.UI.Page
 
         MailMessage mail = new MailMessage(new MailAddress(from, "cyneVio Administrator"), new MailAddress(to));
 
-        mail.To.Add(new MailAddress(to));
-
         mail.Subject = "Your Retrieved Password";
         mail.IsBodyHtml = false;
         mail.Body = "Dear user, \r\n\r\n Your Password is " + password + ".\r\n\r\n\r\nRegards, \r\n\r\ncyneVio Administrator";
@@ -127,6 +124,8 @@ public partial class frmRetrieve : System.Web.UI.Page
         catch (Exception ex)
         {
             Response.Write("Error: " + ex.Message);
+            return false;
         }
+        return true;
     }
 }
