@@ -12,6 +12,9 @@ public class Installed : IDisposable
     public string Bin { get { return Path.Combine(Root, "bin"); } }
     public string Db { get { return Path.Combine(Root, "data", "data.mdb"); } }
 
+    /// <summary>The LANG the programs run under, when not the machine's.</summary>
+    protected string Culture;
+
     public Installed()
     {
         foreach (string dir in Directory.GetDirectories(Built, "*", SearchOption.AllDirectories))
@@ -52,8 +55,8 @@ public class Installed : IDisposable
         info.RedirectStandardOutput = true;
         info.RedirectStandardError = true;
         info.EnvironmentVariables["MONO_IOMAP"] = "all";
-        // A culture that writes decimal commas and its own month names, as many users' machines do.
-        info.EnvironmentVariables["LANG"] = "de_DE.UTF-8";
+        if (Culture != null)
+            info.EnvironmentVariables["LANG"] = Culture;
         info.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(Root, "eventlog");
         return Process.Start(info);
     }

@@ -60,6 +60,8 @@ public class ProcessingRun : Installed
         Log(logs, "nobytes.log", Day(-3), Fields.Replace(" cs-bytes", ""), Line("1.2.3.4", "/x.htm", 200, "-"));
         Log(inactive, "yesterday.log", Yesterday, Fields, Line("1.2.3.4", "/off.htm", 200, "-"));
 
+        // The service runs under a culture that writes decimal commas and its own month names.
+        Culture = "de_DE.UTF-8";
         LoaderOutput = Run("eSetupLoader.exe");
         Thread.Sleep(3000);
         UnprocessedRowsAfterStart = (long)Sql("SELECT COUNT(*) FROM log WHERE processed=0");

@@ -15,8 +15,8 @@ namespace eStatsServiceController
         {
             Installer1 installer = new Installer1();
             installer.Context = new InstallContext();
-            // The setup passes the service's own path: the site root, then \service\bin\eStatsService.exe.
-            installer.Context.Parameters["assemblypath"] = args[0] + @"\service\bin\eStatsService.exe";
+            // The setup passes the installer's own assembly: the tray program in the site's bin folder.
+            installer.Context.Parameters["assemblypath"] = args[0] + @"\bin\eStatsServiceController.exe";
             installer.Context.Parameters["strSMTP"] = args[1];
             installer.Context.Parameters["strSMTPUSER"] = args[2];
             installer.Context.Parameters["strSMTPPWD"] = args[3];

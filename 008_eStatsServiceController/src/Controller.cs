@@ -97,6 +97,7 @@ namespace eStatsServiceController
 
         void timer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            Icon shown = notifyIcon.Icon;
             try
             {
                 // ServiceController caches Status; without Refresh every poll would see the state
@@ -158,6 +159,11 @@ namespace eStatsServiceController
                 notifyIcon.Icon = new Icon(
                             Assembly.GetExecutingAssembly().GetManifestResourceStream(
                             "eStatsServiceController.icons.eStatsXtreme_Paused.ico"));
+            }
+            // Every poll loads its icon anew; the one it replaced is released.
+            if (notifyIcon.Icon != shown)
+            {
+                shown.Dispose();
             }
         }
 

@@ -28,12 +28,12 @@ namespace eStatsServiceController
             XmlNode webConfigRootNode, webConfigNode;
             try
             {
-                // The install folder prefix drops the last 29 characters of assemblyPath: 22 for
-                // "\bin\eStatsService.exe" plus 7 for "\service" less its backslash, which stays to
-                // end the folder. The same expression builds every path below, so change them
-                // together. A null assemblypath, or one shorter than 29 characters, throws and fails
-                // the install.
-                webConfigLocation = assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1)) + "web.config";
+                // assemblypath is this installer's own assembly, the tray program in the site's bin
+                // folder. The install folder prefix drops its last 22 + 9 = 31 characters,
+                // "bin\eStatsServiceController.exe", and keeps the separator that ends the folder.
+                // The same expression builds every path below, so change them together. A null
+                // assemblypath, or one shorter than 31 characters, throws and fails the install.
+                webConfigLocation = assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1)) + "web.config";
 
                 // Set the settings in the eStats Web.config file
                 webConfigDoc = new XmlDocument();
@@ -74,7 +74,7 @@ namespace eStatsServiceController
                                 {
                                     n.Attributes["value"].Value =
                                         assemblyPath.Substring(0,
-                                        (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1))
+                                        (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1))
                                         + @"data\data.mdb";
                                 }
                                 if (n.Attributes["key"].Value == "host")
@@ -126,7 +126,7 @@ namespace eStatsServiceController
             try
             {
                 string serviceConfigLocation =
-                    assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1))
+                    assemblyPath.Substring(0, (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1))
                     + @"\bin\eStatsService.exe.config";
                 XmlDocument serviceConfigDoc = new XmlDocument();
                 serviceConfigDoc.XmlResolver = null;
@@ -161,7 +161,7 @@ namespace eStatsServiceController
 
                                 n.Attributes["value"].Value =
                                     assemblyPath.Substring(0,
-                                    (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length - 1))
+                                    (assemblyPath.Length - @"\bin\eStatsService.exe".Length) - (@"\service".Length + 1))
                                     + @"data\data.mdb";
                             }
                         }
