@@ -161,10 +161,7 @@ namespace eStatsServiceController
                             "eStatsServiceController.icons.eStatsXtreme_Paused.ico"));
             }
             // Every poll loads its icon anew; the one it replaced is released.
-            if (notifyIcon.Icon != shown)
-            {
-                shown.Dispose();
-            }
+            shown.Dispose();
         }
 
         /// <summary>
