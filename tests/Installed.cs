@@ -26,7 +26,7 @@ public class Installed : IDisposable
         // The tests' own sign-in, behind the licence refusal: a forms ticket for the name given.
         File.WriteAllText(Path.Combine(Root, "testlogin.aspx"), "<%@ Page Language=\"C#\" %><script runat=\"server\">"
             + "void Page_Load(object s, System.EventArgs e) { FormsAuthentication.SetAuthCookie(Request[\"id\"], false); }</script>");
-        File.Copy(Path.Combine(Repo, "004_ASP", "web", "web.config"), Path.Combine(Root, "web.config"), true);
+        File.Copy(Path.Combine(Repo, "eStatsSite", "web", "web.config"), Path.Combine(Root, "web.config"), true);
         foreach (string config in new[] { Path.Combine(Bin, "eStatsService.exe.config"), Path.Combine(Root, "web.config") })
             File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config),
                 "key=\"dbPath\" value=\"[^\"]*\"", "key=\"dbPath\" value=\"" + Db + "\"")

@@ -195,7 +195,7 @@ public class InstallerTests
     {
         using (Installed site = new Installed())
         {
-            File.Copy(Path.Combine(Installed.Repo, "004_ASP", "web", "web.config"), Path.Combine(site.Root, "web.config"), true);
+            File.Copy(Path.Combine(Installed.Repo, "eStatsSite", "web", "web.config"), Path.Combine(site.Root, "web.config"), true);
             string output = site.Run("InstallExample.exe", site.Root + " mail.test mailer mailpw secret stats@mail.test");
             string config = File.ReadAllText(Path.Combine(site.Root, "web.config"));
             string db = site.Root + "\\data\\data.mdb";
