@@ -102,7 +102,8 @@ public class TrayTests : IClassFixture<TraySession>
             Assert.True(tray.Menu.Items[2].Enabled);
             Assert.False(tray.Menu.Items[3].Enabled);
             session.Run("eSetupLoader.exe");
-            Tray.Wait(() => tray.Icon.Text == "eStats Xtreme is idle.");
+            // A poll sets the text, then Stop, then Start: wait for the last.
+            Tray.Wait(() => tray.Icon.Text == "eStats Xtreme is idle." && !tray.Menu.Items[2].Enabled);
             Assert.Equal("eStats Xtreme is idle.", tray.Icon.Text);
             Assert.False(tray.Menu.Items[2].Enabled);
             Assert.True(tray.Menu.Items[3].Enabled);
