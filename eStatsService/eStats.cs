@@ -970,7 +970,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopPages: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1027,7 +1027,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopNonPages: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1094,7 +1094,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopErrors: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1200,7 +1200,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopSEs: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1248,7 +1248,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopCountries: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1297,7 +1297,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopOSs: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1344,7 +1344,7 @@ namespace eStatsService
 				this.WriteToLog("insertTopBrowsers: " + e.Message, System.Diagnostics.EventLogEntryType.Error);
 			}
 			int no = 10;
-			if (tops.Rows.Count < 10) 
+			if (tops.Rows.Count < no) 
 				no = tops.Rows.Count;
 			for (int i=0; i < no; i++) 
 			{
@@ -1461,8 +1461,7 @@ namespace eStatsService
 			// fields maps header names to column positions. Every lookup here needs its name
 			// present in the current #Fields line, or the cast of a missing entry throws.
 			String cip = data[(int)fields["c-ip"]];
-			String tmp = getCountry(cip, domain);
-			String sCountry = tmp;
+			String country = getCountry(cip, domain);
 			string user_agent = data[(int)fields["cs(User-Agent)"]];
 			
 			int browser_id = StatsLib.Browsers.getBrowserId(user_agent);
@@ -1474,12 +1473,12 @@ namespace eStatsService
 			int ispage = CheckStem(stem);
 			
 			int status_code = int.Parse(data[(int)fields["sc-status"]]);
-			int erro = 0;
-			// Any 4xx or 5xx status marks the entry as an error. For example, 404 and 503 set erro
+			int iserror = 0;
+			// Any 4xx or 5xx status marks the entry as an error. For example, 404 and 503 set iserror
 			// to 1, and 302 leaves it 0.
 			if (status_code.ToString().StartsWith("4") || status_code.ToString().StartsWith("5")) 
 			{
-				erro = 1;
+				iserror = 1;
 			}
 			
 			string referer_url = data[(int)fields["cs(Referer)"]];
@@ -1509,7 +1508,7 @@ namespace eStatsService
 			cmd.CommandText = 
 				@"INSERT INTO entry ([c-ip], [cs-uri-stem], [cs-uri-query], [sc-bytes], [time-taken], [cs-host], [cs(Referer)], [cs-bytes], [sc-status], [is_page], [is_error], [log_id], [country], [os_id], [browser_id], [se_id]) VALUES (@cip, @stem, @query, @sc_bytes, @time_taken, @host, @referer, @cs_bytes, " 
 				+ status_code 
-				+ @", " + ispage + "," + erro + "," + log_id + @", @country, " 
+				+ @", " + ispage + "," + iserror + "," + log_id + @", @country, " 
 				+ os_id + ", " + browser_id + ", " + se_id 
 				+ ")";
 			cmd.Parameters.AddWithValue("@cip", cip);
@@ -1520,7 +1519,7 @@ namespace eStatsService
 			cmd.Parameters.AddWithValue("@host", host);
 			cmd.Parameters.AddWithValue("@referer", referer_url);
 			cmd.Parameters.AddWithValue("@cs_bytes", int.Parse(data[(int)fields["cs-bytes"]]));
-			cmd.Parameters.AddWithValue("@country", sCountry);
+			cmd.Parameters.AddWithValue("@country", country);
 			
 			try 
 			{
@@ -1717,14 +1716,7 @@ namespace eStatsService
 			StreamWriter f = new StreamWriter(System.Windows.Forms.Application.StartupPath + "\\processing.dat", false);
 			try 
 			{
-				if (this.running)
-				{
-					f.WriteLine(status);
-				}
-				else
-				{
-					f.WriteLine(status);
-				}
+				f.WriteLine(status);
 				f.Flush();
 			}
 			catch (Exception e) 
