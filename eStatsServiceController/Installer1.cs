@@ -21,7 +21,7 @@ namespace eStatsServiceController
         public override void Install(IDictionary stateSaver)
         {
             base.Install(stateSaver);
-            string assemblyPath = (String)Context.Parameters["assemblypath"];
+            string assemblyPath = Context.Parameters["assemblypath"];
 
             string webConfigLocation;
             XmlDocument webConfigDoc;
@@ -111,9 +111,8 @@ namespace eStatsServiceController
                     }
                 }
             }
-            catch (FormatException ex)
+            catch (FormatException)
             {
-                string str = ex.Message;
             }
             catch (Exception ex)
             {
@@ -169,9 +168,8 @@ namespace eStatsServiceController
                     }
                 }
             }
-            catch (FormatException ex)
+            catch (FormatException)
             {
-                string str = ex.Message;
             }
             catch (Exception ex)
             {
