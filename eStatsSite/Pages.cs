@@ -132,8 +132,7 @@ public class frmSummary : System.Web.UI.Page, System.Web.SessionState.IRequiresS
             row.Cells.Add(countCell);
 
 
-            TimeSpan elapse = new TimeSpan();
-            elapse = endDate - startDate;
+            TimeSpan elapse = endDate - startDate;
 
             HtmlTableCell timeCell = new HtmlTableCell();
             timeCell.InnerHtml = Functions.FormatTime((long)elapse.TotalMilliseconds);

@@ -208,12 +208,12 @@ public partial class frmAdmin : System.Web.UI.Page
 		oda.SelectCommand.Connection = conn;
 		oda.SelectCommand.CommandText = "SELECT * FROM [domain] ORDER BY [domain].name ASC";
 
-		System.Data.DataTable dslog = new DataTable();
+		DataTable domains = new DataTable();
 
 		try
 		{
 			oda.SelectCommand.Connection.Open();
-			oda.Fill(dslog);
+			oda.Fill(domains);
 
 			int logs_sum = 0; 
 
@@ -222,14 +222,14 @@ public partial class frmAdmin : System.Web.UI.Page
 			double	data_in = -1;
 			double	data_out = -1;
 			
-			for (int i = 0; i < dslog.Rows.Count; i++)
+			for (int i = 0; i < domains.Rows.Count; i++)
 			{
-				string	id = dslog.Rows[i]["id"].ToString();
-				string	domain = dslog.Rows[i]["name"].ToString();
-				string	path = dslog.Rows[i]["path"].ToString();
-				bool	active = (bool)dslog.Rows[i]["active"];
-				string	password = dslog.Rows[i]["password"].ToString();
-				string email = dslog.Rows[i]["email"].ToString();
+				string	id = domains.Rows[i]["id"].ToString();
+				string	domain = domains.Rows[i]["name"].ToString();
+				string	path = domains.Rows[i]["path"].ToString();
+				bool	active = (bool)domains.Rows[i]["active"];
+				string	password = domains.Rows[i]["password"].ToString();
+				string email = domains.Rows[i]["email"].ToString();
 
 				data_in = getDataIn(int.Parse(id));
 				data_out = getDataOut(int.Parse(id));
@@ -242,12 +242,11 @@ public partial class frmAdmin : System.Web.UI.Page
 				td_domain.InnerHtml = "<a href='admin.aspx?edit=" + id + "'>" + domain + "</a>";
 				row.Cells.Add(td_domain);
 
-				string pathparts = path;
-				int dirchnagestart = pathparts.Substring(0, pathparts.Length - 1).LastIndexOf("\\") + 1;
-				int dirchangelength = pathparts.Length - dirchnagestart - 1;
-				string shortpathandname = pathparts.Substring(dirchnagestart, dirchangelength);
+				int dirstart = path.Substring(0, path.Length - 1).LastIndexOf("\\") + 1;
+				int dirlength = path.Length - dirstart - 1;
+				string dirname = path.Substring(dirstart, dirlength);
 				HtmlTableCell td_path = new HtmlTableCell();
-				td_path.InnerHtml = shortpathandname;
+				td_path.InnerHtml = dirname;
 				td_path.Attributes.Add("title", path);
 				row.Cells.Add(td_path);
 
@@ -288,9 +287,9 @@ public partial class frmAdmin : System.Web.UI.Page
 
 				HtmlTableCell td_lastprocessed = new HtmlTableCell();
 				td_lastprocessed.Style.Add("text-align", "center");
-				if (dslog.Rows[i]["last_processed"].ToString().Trim().Length > 0)
+				if (domains.Rows[i]["last_processed"].ToString().Trim().Length > 0)
 				{
-					td_lastprocessed.InnerHtml = ((DateTime) dslog.Rows[i]["last_processed"]).ToString("dd/MM/yyyy");
+					td_lastprocessed.InnerHtml = ((DateTime) domains.Rows[i]["last_processed"]).ToString("dd/MM/yyyy");
 				}
 				else
 				{
@@ -300,9 +299,9 @@ public partial class frmAdmin : System.Web.UI.Page
 
 				HtmlTableCell td_lastlogin = new HtmlTableCell();
 				td_lastlogin.Style.Add("text-align", "center");
-				if (dslog.Rows[i]["last_logged_in"].ToString().Trim().Length > 0)
+				if (domains.Rows[i]["last_logged_in"].ToString().Trim().Length > 0)
 				{
-					td_lastlogin.InnerHtml = ((DateTime) dslog.Rows[i]["last_logged_in"]).ToString("dd/MM/yyyy");
+					td_lastlogin.InnerHtml = ((DateTime) domains.Rows[i]["last_logged_in"]).ToString("dd/MM/yyyy");
 				}
 				else
 				{
@@ -338,7 +337,7 @@ public partial class frmAdmin : System.Web.UI.Page
 			rowTotal.Attributes.Add("class", "header");
 
 			HtmlTableCell td_domain_total = new HtmlTableCell();
-			td_domain_total.InnerHtml = Functions.FormatCount(dslog.Rows.Count) + " Domains";
+			td_domain_total.InnerHtml = Functions.FormatCount(domains.Rows.Count) + " Domains";
 			rowTotal.Cells.Add(td_domain_total);
 
 			HtmlTableCell td_path_total = new HtmlTableCell();

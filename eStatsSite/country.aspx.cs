@@ -39,7 +39,7 @@ public partial class frmCountry : System.Web.UI.Page
         {
             conn.Open();
             DisplayDomainName(domain_id);
-            loadCountryGraph2(domain_id);
+            loadCountryGraph(domain_id);
 
             if (Request.QueryString["c"] != null)
             {
@@ -274,7 +274,7 @@ public partial class frmCountry : System.Web.UI.Page
             dataCell2.Attributes.Add("class", "ip_class");
             dataRow.Cells.Add(dataCell2);
 
-            DataTable monthTable = new DataTable();
+            DataTable addressTable = new DataTable();
             // The per-address query has only the address placeholder, so the country parameter
             // must be removed first, or it would take the first position.
             adapter.SelectCommand.Parameters.Clear();
@@ -284,7 +284,7 @@ public partial class frmCountry : System.Web.UI.Page
           
             try
             {
-                    adapter.Fill(monthTable);
+                    adapter.Fill(addressTable);
             }
             catch (Exception ex)
             {
@@ -294,25 +294,25 @@ public partial class frmCountry : System.Web.UI.Page
 
             for (int j = 0; j < yearTable.Rows.Count; j++)
             {
-                string myear = yearTable.Rows[j]["year"].ToString();
+                string headerYear = yearTable.Rows[j]["year"].ToString();
 
                 int hits = 0;
                 double data_in = 0.0;
                 double data_out = 0.0;
                 
                 int found = 0;
-                for (int k = 0; k < monthTable.Rows.Count; k++)
+                for (int k = 0; k < addressTable.Rows.Count; k++)
                 {
-                    string year = monthTable.Rows[k]["year"].ToString();
+                    string year = addressTable.Rows[k]["year"].ToString();
 
                     // If several rows share a year, the loop does not stop, so the last matching
                     // row's figures are the ones shown.
-                    if (myear == year)
+                    if (headerYear == year)
                     {
                         found = 1;
-                        hits = int.Parse(monthTable.Rows[k]["hits"].ToString());
-                        data_in = double.Parse(monthTable.Rows[k]["data_in"].ToString());
-                        data_out = double.Parse(monthTable.Rows[k]["data_out"].ToString());
+                        hits = int.Parse(addressTable.Rows[k]["hits"].ToString());
+                        data_in = double.Parse(addressTable.Rows[k]["data_in"].ToString());
+                        data_out = double.Parse(addressTable.Rows[k]["data_out"].ToString());
                     }
                 }
 
@@ -364,21 +364,21 @@ public partial class frmCountry : System.Web.UI.Page
     private int getIPCount(int domain_id, string country)
     {
 
-        OleDbCommand command2 = new OleDbCommand();
-        command2.Connection = conn;
+        OleDbCommand command = new OleDbCommand();
+        command.Connection = conn;
         // Counts the distinct addresses of one country: the inner query groups to one row per
         // address, and the outer query counts those rows.
-        command2.CommandText = @"SELECT COUNT(address.ip_address) FROM
+        command.CommandText = @"SELECT COUNT(address.ip_address) FROM
         (SELECT address.ip_address
         FROM address
         GROUP BY address.ip_address, address.domain_id, address.country
         HAVING (((address.domain_id)=" + domain_id.ToString() + ") AND ((address.country)=?)))";
-        command2.Parameters.AddWithValue("@country", country);
+        command.Parameters.AddWithValue("@country", country);
 
         int ipCount = 0;
         try
         {
-            ipCount = int.Parse(command2.ExecuteScalar().ToString());
+            ipCount = int.Parse(command.ExecuteScalar().ToString());
         }
         catch (Exception ex)
         {
@@ -388,7 +388,7 @@ public partial class frmCountry : System.Web.UI.Page
     }
 
 
-    private void loadCountryGraph2(int domain_id)
+    private void loadCountryGraph(int domain_id)
     {
 
         OleDbDataAdapter adapter = new OleDbDataAdapter();
@@ -411,27 +411,27 @@ public partial class frmCountry : System.Web.UI.Page
         }
         // If the country query returns no rows, both loops are skipped and the totals row shows
         // zeros.
-        int ipSum1 = 0;
+        int ipSum = 0;
         int ipOne = 0;
-        double percent1 = 0.0;
+        double firstShare = 0.0;
 
 
-        int tipCount = 0;
+        int totalHits = 0;
         double totalIn = 0;
         double totalOut = 0;
 
         //calculate IP total
-        ArrayList nList = new ArrayList();
-        // Runs one count query per country before any row is built, so ipSum1 is complete by the
-        // time the first row's percent1 and every ratio are taken.
+        ArrayList ipCounts = new ArrayList();
+        // Runs one count query per country before any row is built, so ipSum is complete by the
+        // time firstShare and every ratio are taken.
         for (int i = 0; i < dataTable.Rows.Count; i++)
         {
             string country = dataTable.Rows[i]["country"].ToString();
             // getIPCount returns 0 when its query fails, so such a country counts for nothing in
             // the total and gets a zero-width bar.
             int count = getIPCount(domain_id, country);
-            nList.Add(count);
-            ipSum1 = ipSum1 + count;
+            ipCounts.Add(count);
+            ipSum = ipSum + count;
         }
 
         for (int i = 0; i < dataTable.Rows.Count; i++)
@@ -442,23 +442,23 @@ public partial class frmCountry : System.Web.UI.Page
             thisRow.ID = "r" + i.ToString();
 
             string country = dataTable.Rows[i]["country"].ToString();
-            int ipCount = (int)nList[i];
+            int ipCount = (int)ipCounts[i];
 
             if (i == 0)
             {
                 ipOne = ipCount;
                 // The bar width is scaled against the first row, which is drawn 200px wide, and
-                // other rows are sized relative to it. For example, with ipSum1=100 and a first
-                // row of 40, percent1 is 0.4, so a row with 10 visitors gets ratio 0.1 and
+                // other rows are sized relative to it. For example, with ipSum=100 and a first
+                // row of 40, firstShare is 0.4, so a row with 10 visitors gets ratio 0.1 and
                 // (0.1/0.4)*200 = 50px.
-                percent1 = (double)ipOne / (double)ipSum1;
+                firstShare = (double)ipOne / (double)ipSum;
             }
            
             int hits = int.Parse(dataTable.Rows[i]["SumOfhits"].ToString());
             double data_out = double.Parse(dataTable.Rows[i]["SumOfdata_out"].ToString());
             double data_in = double.Parse(dataTable.Rows[i]["SumOfdata_in"].ToString());
 
-            tipCount = tipCount + hits;
+            totalHits = totalHits + hits;
             totalIn = totalIn + data_in;
             totalOut = totalOut + data_out;
 
@@ -509,11 +509,11 @@ public partial class frmCountry : System.Web.UI.Page
 
             // Each ratio is this country's share of all visitor addresses counted in the first
             // loop, so the shares add up to the "100%" shown in the totals row.
-            double ratio = (double)ipCount / (double)ipSum1;
-            int nn = (int)System.Math.Round((ratio / percent1) * 200);
+            double ratio = (double)ipCount / (double)ipSum;
+            int barWidth = (int)System.Math.Round((ratio / firstShare) * 200);
 
             HtmlTableCell cell6 = new HtmlTableCell();
-            cell6.InnerHtml = "<span class=\"graph\" style=\"width: " + nn + "px\" title=\"" + ratio.ToString("0.00%") + "\"></span>" + ratio.ToString("0.00%");
+            cell6.InnerHtml = "<span class=\"graph\" style=\"width: " + barWidth + "px\" title=\"" + ratio.ToString("0.00%") + "\"></span>" + ratio.ToString("0.00%");
             cell6.Attributes.Add("Style", "padding-left:6px;");
             thisRow.Cells.Add(cell6);
 
@@ -521,45 +521,45 @@ public partial class frmCountry : System.Web.UI.Page
         }
 
         
-        HtmlTableRow thisRow2 = new HtmlTableRow();
-        thisRow2.Attributes.Add("class", "header");
+        HtmlTableRow totalRow = new HtmlTableRow();
+        totalRow.Attributes.Add("class", "header");
 
         HtmlTableCell cell2a = new HtmlTableCell();
-        thisRow2.Cells.Add(cell2a);
+        totalRow.Cells.Add(cell2a);
 
         HtmlTableCell cell3a = new HtmlTableCell();
-        thisRow2.Cells.Add(cell3a);
+        totalRow.Cells.Add(cell3a);
 
         HtmlTableCell cell3b = new HtmlTableCell();
-        thisRow2.Cells.Add(cell3b);
+        totalRow.Cells.Add(cell3b);
 
         HtmlTableCell cell4a = new HtmlTableCell();
-        cell4a.InnerHtml = Functions.FormatCount(tipCount);
+        cell4a.InnerHtml = Functions.FormatCount(totalHits);
         cell4a.Align = "Right";
-        thisRow2.Cells.Add(cell4a);
+        totalRow.Cells.Add(cell4a);
 
         HtmlTableCell cell5a = new HtmlTableCell();
         cell5a.InnerHtml = Functions.FormatSize(totalIn);
         cell5a.Align = "Right";
-        thisRow2.Cells.Add(cell5a);
+        totalRow.Cells.Add(cell5a);
 
         HtmlTableCell cell5b = new HtmlTableCell();
         cell5b.InnerHtml = Functions.FormatSize(totalOut);
         cell5b.Align = "Right";
-        thisRow2.Cells.Add(cell5b);
+        totalRow.Cells.Add(cell5b);
 
         HtmlTableCell cell8a = new HtmlTableCell();
-        cell8a.InnerHtml = Functions.FormatCount(ipSum1);
+        cell8a.InnerHtml = Functions.FormatCount(ipSum);
         cell8a.Align = "Right";
         cell8a.Attributes.Add("Style", "padding-right:6px;");
-        thisRow2.Cells.Add(cell8a);
+        totalRow.Cells.Add(cell8a);
 
         HtmlTableCell cell8b = new HtmlTableCell();
         cell8b.InnerHtml = "100%";
         cell8b.Attributes.Add("Style", "padding-left:15px;");
-        thisRow2.Cells.Add(cell8b);
+        totalRow.Cells.Add(cell8b);
 
-        tblCountries2.Rows.Add(thisRow2);
+        tblCountries2.Rows.Add(totalRow);
     }
 
  }

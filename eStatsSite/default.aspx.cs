@@ -283,13 +283,13 @@ public partial class frmDefault : System.Web.UI.Page
                 // convert result to int and if it is bigger than the current most
                 // overwrite it
 
-                object obj1 = comm.ExecuteScalar();
+                object value = comm.ExecuteScalar();
 
                 int count = 0;
 
-                if (obj1 != null)
+                if (value != null)
                 {
-                    count = int.Parse( obj1.ToString() );
+                    count = int.Parse( value.ToString() );
                 }
 
                 if (count >= max)
@@ -395,16 +395,16 @@ public partial class frmDefault : System.Web.UI.Page
                                     " AND Month(date)=" + month.ToString() +
                                     " AND Day(date)=" + i.ToString();
 
-                object obj1 = comm.ExecuteScalar();
+                object value = comm.ExecuteScalar();
 
                 double count = 0;
 
-                if (obj1 != null)
+                if (value != null)
                 {
                     // The value is parsed as long and then widened into the double total, so a
                     // fractional data_out string fails to parse and ends the loop through the
                     // outer catch.
-                    count = long.Parse( obj1.ToString() );
+                    count = long.Parse( value.ToString() );
                 }
 
                 if (count >= max)
@@ -440,7 +440,7 @@ public partial class frmDefault : System.Web.UI.Page
             catch { }
             
 
-            double p = ((double)y / max) * 100.0;
+            double p = (y / max) * 100.0;
             int x = (int)p;
 
             // A day with any outgoing data keeps at least a 1px bar, so small days stay visible
@@ -495,13 +495,13 @@ public partial class frmDefault : System.Web.UI.Page
                                     " AND Month(date)=" + month.ToString() +
                                     " AND Day(date)=" + i.ToString();
 
-                object obj1 = comm.ExecuteScalar();
+                object value = comm.ExecuteScalar();
 
                 int count = 0;
 
-                if (obj1 != null)
+                if (value != null)
                 {
-                    count = int.Parse( obj1.ToString() );
+                    count = int.Parse( value.ToString() );
                 }
 
                 if (count >= max)

@@ -18,49 +18,49 @@ public partial class getCountries : System.Web.UI.Page
             string id = Request.QueryString["id"];
             Response.CacheControl = "no-cache";
 
-            OleDbDataAdapter adapter1 = new OleDbDataAdapter();
-            adapter1.SelectCommand = new OleDbCommand();
-            adapter1.SelectCommand.Connection = new OleDbConnection(Database.ConnectionString());
-            adapter1.SelectCommand.CommandText = "SELECT top_country.* FROM log INNER JOIN top_country ON log.id = top_country.log_id WHERE log.id = ? AND log.domain_id = ? ORDER BY hits DESC, country ASC";
+            OleDbDataAdapter adapter = new OleDbDataAdapter();
+            adapter.SelectCommand = new OleDbCommand();
+            adapter.SelectCommand.Connection = new OleDbConnection(Database.ConnectionString());
+            adapter.SelectCommand.CommandText = "SELECT top_country.* FROM log INNER JOIN top_country ON log.id = top_country.log_id WHERE log.id = ? AND log.domain_id = ? ORDER BY hits DESC, country ASC";
             int log_id;
             int.TryParse(id, out log_id);
-            adapter1.SelectCommand.Parameters.AddWithValue("?", log_id);
-            DataTable dTable1 = new DataTable();
+            adapter.SelectCommand.Parameters.AddWithValue("?", log_id);
+            DataTable countries = new DataTable();
             string domain_name = "";
             try
             {
-                adapter1.SelectCommand.Connection.Open();
+                adapter.SelectCommand.Connection.Open();
 
                 int iUserId = int.Parse(this.Page.User.Identity.Name);
-                adapter1.SelectCommand.Parameters.AddWithValue("?", iUserId);
+                adapter.SelectCommand.Parameters.AddWithValue("?", iUserId);
 
-                OleDbCommand comm1 = new OleDbCommand();
-                comm1.Connection = adapter1.SelectCommand.Connection;
-                comm1.CommandText = "SELECT name FROM [domain] WHERE id = " + iUserId.ToString();
-                domain_name = comm1.ExecuteScalar().ToString(); ;
+                OleDbCommand comm = new OleDbCommand();
+                comm.Connection = adapter.SelectCommand.Connection;
+                comm.CommandText = "SELECT name FROM [domain] WHERE id = " + iUserId.ToString();
+                domain_name = comm.ExecuteScalar().ToString();
                 
                 IPHostEntry host = Dns.GetHostEntry("www." + domain_name);
                 string ip_address = Array.Find(host.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork).ToString();
-                string country_from_ip = getCountry(ref comm1, ip_address);
+                string country_from_ip = getCountry(ref comm, ip_address);
 
-                adapter1.Fill(dTable1);
+                adapter.Fill(countries);
 
-                Response.Write("locationz=" + country_from_ip + "&countries=" + dTable1.Rows.Count.ToString() + "&");
+                Response.Write("locationz=" + country_from_ip + "&countries=" + countries.Rows.Count.ToString() + "&");
 
-                for (int i = 0; i < dTable1.Rows.Count; i++)
+                for (int i = 0; i < countries.Rows.Count; i++)
                 {
-                    string country = dTable1.Rows[i]["country"].ToString();
-                    string sessions = dTable1.Rows[i]["sessions"].ToString();
-                    string hits = dTable1.Rows[i]["hits"].ToString();
+                    string country = countries.Rows[i]["country"].ToString();
+                    string sessions = countries.Rows[i]["sessions"].ToString();
+                    string hits = countries.Rows[i]["hits"].ToString();
                     int x = i + 1;
                     Response.Write("&country_" + x.ToString() + "=" + country + "&sessions_" + x.ToString() + "=" + sessions + "&hits_" + x.ToString() + "=" + hits);
                 }
             }
-            catch (SocketException sex)
+            catch (SocketException socketEx)
             {
-                Response.Write(sex.ToString()+"<br>");
-                Response.Write(sex.ErrorCode.ToString()+"<br>");
-                Response.Write(sex.StackTrace+"<br>");
+                Response.Write(socketEx.ToString()+"<br>");
+                Response.Write(socketEx.ErrorCode.ToString()+"<br>");
+                Response.Write(socketEx.StackTrace+"<br>");
                 
             }
             catch (Exception ex)
@@ -69,7 +69,7 @@ public partial class getCountries : System.Web.UI.Page
             }
             finally
             {
-                adapter1.SelectCommand.Connection.Close();
+                adapter.SelectCommand.Connection.Close();
             }
         }
         else //result not found/initial connection
