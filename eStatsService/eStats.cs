@@ -569,7 +569,6 @@ namespace eStatsService
 				{
 					this.WriteToLog("Log skipped", System.Diagnostics.EventLogEntryType.SuccessAudit);
 				}
-				f.Close();
 			} 
 			catch (Exception e) 
 			{
